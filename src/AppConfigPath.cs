@@ -39,13 +39,13 @@ public class AppConfigPath : System.IDisposable
 		string str;
 		string executablePath = Application.ExecutablePath;
 		// Keeps the trailing backslash, e.g. C:\app\bin\x.exe gives C:\app\bin\.
-		int num = executablePath.LastIndexOf(@"\");
+		int num = executablePath.LastIndexOf(Path.DirectorySeparatorChar);
 		str = executablePath.Substring(0, num + 1);
 		this.m_Path = str;
 		if (!System.IO.File.Exists(str + "UML-Transformation.ini"))
 		{
 			// Without the ini beside the executable, falls back two levels up into AppConfig.
-			this.m_Path = this.m_Path + @"..\..\AppConfig\";
+			this.m_Path = this.m_Path + Path.Combine("..", "..", "AppConfig") + Path.DirectorySeparatorChar;
 		}
 	}
 

@@ -107,7 +107,7 @@ public partial class ApplikationsschemaTest : IDisposable
 		this.m_ProtokollWriter = null;
 		// The log file is always named TestProtokoll.xml in the configured documentation folder
 		// and is replaced on each run.
-		this.m_ProtokollDatei = pConfiguration.getDocumentationPathFolder() + "\\TestProtokoll.xml";
+		this.m_ProtokollDatei = pConfiguration.getDocumentationPathFolder() + System.IO.Path.DirectorySeparatorChar + "TestProtokoll.xml";
 		this.m_SequenceNumbersKorrigieren = false;
 		this.m_AllgemeineKonsistenzTesten = false;
 		this.m_IsoKonformitateTesten = false;
@@ -1020,8 +1020,6 @@ public partial class ApplikationsschemaTest : IDisposable
 			this.testTaggedValuesPackage(pPackage,
 				"targetNamespace");
 			this.testTaggedValuesPackage(pPackage,
-				"targetNamespace");
-			this.testTaggedValuesPackage(pPackage,
 				"xmlns");
 			this.testTaggedValuesPackage(pPackage,
 				"version");
@@ -1042,7 +1040,7 @@ public partial class ApplikationsschemaTest : IDisposable
 		if (taggedValueAnz == 0)
 		{
 			this.m_ProtokollWriter.WriteStartElement("PackageTaggedValueError");
-			this.m_ProtokollWriter.WriteAttributeString("packegeName", packageName);
+			this.m_ProtokollWriter.WriteAttributeString("packageName", packageName);
 			this.m_ProtokollWriter.WriteAttributeString("taggedValueErrorType", "TaggedValueMissing");
 			this.m_ProtokollWriter.WriteAttributeString("severity", "SevereError");
 			this.m_ProtokollWriter.WriteElementString("taggedValueName", taggedValueName);
@@ -1051,7 +1049,7 @@ public partial class ApplikationsschemaTest : IDisposable
 		else if (taggedValueAnz > 1)
 		{
 			this.m_ProtokollWriter.WriteStartElement("PackageTaggedValueError");
-			this.m_ProtokollWriter.WriteAttributeString("packegeName", packageName);
+			this.m_ProtokollWriter.WriteAttributeString("packageName", packageName);
 			this.m_ProtokollWriter.WriteAttributeString("taggedValueErrorType", "TaggedValueMultiple");
 			this.m_ProtokollWriter.WriteAttributeString("severity", "SevereError");
 			this.m_ProtokollWriter.WriteElementString("taggedValueName", taggedValueName);

@@ -52,7 +52,7 @@ internal partial class DocumentationWriter : IDisposable
         string path = pathObject.getPath();
         // Stylesheets are loaded from an "xsl" subfolder next to the configured application path.
         // The trailing backslash lets file names be appended directly.
-        m_StylesheetFolder = path + "\\xsl\\";
+        m_StylesheetFolder = path + System.IO.Path.DirectorySeparatorChar + "xsl" + System.IO.Path.DirectorySeparatorChar;
 
         // The writer is created later by the write methods. Calling a method that writes into the
         // current document before one of them has opened a writer throws NullReferenceException.
@@ -405,7 +405,7 @@ internal partial class DocumentationWriter : IDisposable
         string bildDatei;
 
         String framesetFilename = generateFramesetFilename();
-        string szPath = m_Configuration.getDocumentationPathFolder() + "\\" + framesetFilename;
+        string szPath = m_Configuration.getDocumentationPathFolder() + System.IO.Path.DirectorySeparatorChar + framesetFilename;
         System.IO.StreamWriter cFrameFile = new System.IO.StreamWriter(szPath);
 
         cFrameFile.WriteLine("<html>");
@@ -1363,7 +1363,7 @@ internal partial class DocumentationWriter : IDisposable
             // Bounds come from the cardinality string of the end. "unbounded" becomes "*", and a
             // cardinality of just "*" becomes "0..*". The profile and empty-value rules are the
             // same as for attributes.
-            string lowerBound = EAModell.getLowerBound(((IDualConnectorEnd)pEnend).Cardinality);
+            string lowerBound = EAModell.getLowerBound(((IDualConnectorEnd)pEnend).Cardinality) ?? "";
             if (lowerBound.CompareTo("0") == 0)
             {
                 if (EAModell.mandatoryInProfile(m_Profile, pEnend) == true)
@@ -1372,7 +1372,10 @@ internal partial class DocumentationWriter : IDisposable
             if (lowerBound.CompareTo("") == 0)
                 lowerBound = "1";
             string upperBound = EAModell.getUpperBound(((IDualConnectorEnd)pEnend).Cardinality);
-            if (upperBound == null || upperBound.CompareTo("") == 0)
+            // A single value such as "*" or "2" is both bounds.
+            if (upperBound == null)
+                upperBound = lowerBound;
+            if (upperBound.CompareTo("") == 0)
                 upperBound = "1";
             if (upperBound.CompareTo("unbounded") == 0)
                 upperBound = "*";

@@ -101,7 +101,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         // Version is optional. An empty value is passed on unchanged.
         version = EAModell.getTaggedValue(m_ApplicationSchema, "version");
 
-        xsdDocPath = m_Configuration.getSchemaPathFolder() + "\\" + xsdDocument;
+        xsdDocPath = m_Configuration.getSchemaPathFolder() + System.IO.Path.DirectorySeparatorChar + xsdDocument;
 
         // The dictionary writer has to be open before any enumeration is transformed, because
         // transformEnumeration writes into it while the schema is being built.
@@ -285,7 +285,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
             }
 
             // With folder "C:\out" and tag "a.xsd", the path is "C:\out\a.xsd".
-            xsdDocPath = m_Configuration.getSchemaPathFolder() + "\\" + xsdDocument;
+            xsdDocPath = m_Configuration.getSchemaPathFolder() + System.IO.Path.DirectorySeparatorChar + xsdDocument;
 
             msg = "Generierung XML-Schema aus Package " + pPackage.Name;
             m_ListBoxAusgaben.Items.Add(msg);
@@ -1271,6 +1271,9 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                 // bei den simple-typen muss hier ein Behälter angehängt werden in den jetzt
                 // nil hereingelegt werden kann
                 pWriter.WriteAttributeString("nillable", "true");
+                if (!hasSimpleContentType && attributeType != ELEMENT_TYPE.DATATYPE && attributeType != ELEMENT_TYPE.CHOICE) {
+                    pWriter.WriteAttributeString("type", cardinality);
+                }
                 // In this branch the annotation has to come before the anonymous complexType, so
                 // it is written first.
                 if (byReference && m_Configuration.getGenerateReferenceAnnotation()) {
@@ -1317,17 +1320,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                         }
                         default:
                             // For features and other reference types, the nillable element keeps a
-                            // named type, which already allows nilReason.
-                            pWriter.WriteAttributeString("type", cardinality);
-                            if (byReference && m_Configuration.getGenerateReferenceAnnotation()) {
-                                addAttributeAnnotation(pAttribute, referencedElement, pWriter);
-                            }
-                            else if (isCodelist && m_Configuration.getGenerateCodelistAnnotation()) {
-                                addCodeListAttributeAnnotation(pAttribute, referencedElement, pWriter);
-                            }
-                            else if (m_Configuration.getAddAttributeDocumentation()) {
-                                addAttributeDocumentation(pAttribute, pWriter);
-                            }
+                            // named type, which already allows nilReason; it is written above.
                             break;
                     }
                 }
@@ -1565,6 +1558,9 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
             if (! typeOnly) {
                  if (isNillable) {
                      pWriter.WriteAttributeString("nillable", "true");
+                     if (!hasSimpleContentType && elementType != ELEMENT_TYPE.DATATYPE && elementType != ELEMENT_TYPE.CHOICE) {
+                         pWriter.WriteAttributeString("type", cardinality);
+                     }
                      if (byReference && m_Configuration.getGenerateReferenceAnnotation()) {
                          addReferenceAnnotation(pElement, pSelfEnd, referencedEnd, targetElement, pWriter);
                      }
@@ -1607,7 +1603,6 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                                 break;
                             }
                             default: {
-                                pWriter.WriteAttributeString("type", cardinality);
                                 break;
                             }
                         }

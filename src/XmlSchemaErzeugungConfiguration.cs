@@ -135,11 +135,11 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
 
       // Verzeichnis fuer externe Schemas
       String pathGML = Path.Combine(schemaPathFolder, "GML");
-      copyDirectory(appPath + @"\xsd\GML\", pathGML, true);
+      copyDirectory(Path.Combine(appPath, "xsd", "GML"), pathGML, true);
 
       // Verzeichnis fuer externe Namespaces
       String pathGMLProfile = Path.Combine(schemaPathFolder, "GmlProfile");
-      copyDirectory(appPath + @"\xsd\GmlProfile\", pathGMLProfile, true);
+      copyDirectory(Path.Combine(appPath, "xsd", "GmlProfile"), pathGMLProfile, true);
     }
 
     /// <summary>
@@ -176,7 +176,7 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       }
 
       // XML-Schema für Validierung der Feature-Catalogue ins Dokumentationsverzeichnis kopieren.
-      String orgName = AppConfigPath.getInstance().getPath() + @"\xsd\FeatureCatalogue.xsd";
+      String orgName = Path.Combine(AppConfigPath.getInstance().getPath(), "xsd", "FeatureCatalogue.xsd");
       String newName = Path.Combine(documentationPathFolder, @"FeatureCatalogue.xsd");
       // Overwrites any existing copy. This throws if the bundled file is missing under the
       // application path.
@@ -303,19 +303,19 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
     /// </summary>
     public String getDocumentationXmlFolder()
     {
-      return documentationPathFolder + @"\xml\";
+      return documentationPathFolder + Path.DirectorySeparatorChar + "xml" + Path.DirectorySeparatorChar;
     }
     public String getDocumentationHtmlFolder()
     {
-      return documentationPathFolder + @"\html\";
+      return documentationPathFolder + Path.DirectorySeparatorChar + "html" + Path.DirectorySeparatorChar;
     }
     public String getDocumentationPngFolder()
     {
-      return documentationPathFolder + @"\png\";
+      return documentationPathFolder + Path.DirectorySeparatorChar + "png" + Path.DirectorySeparatorChar;
     }
     public String getDocumentationEmfFolder()
     {
-      return documentationPathFolder + @"\emf\";
+      return documentationPathFolder + Path.DirectorySeparatorChar + "emf" + Path.DirectorySeparatorChar;
     }
     public void setLogoPath(String path)
     {
@@ -485,6 +485,27 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       if (m_StandardTransformationMap.IndexOfKey(umlTyp) < 0)
       {
         m_StandardTransformationMap.Add(umlTyp, xsdData);
+      }
+    }
+
+    /// <summary>
+    /// Reads the type map of the program's ini file: one line "UML-Typ=xsdTyp,xsdElement,isSimpleType,hasPropertyType"
+    /// per type; empty lines, sections and ';' comments are skipped.
+    /// </summary>
+    public void readTransformItems(String iniFile)
+    {
+      foreach (String line in File.ReadAllLines(iniFile))
+      {
+        String[] item = line.Split('=');
+        if (item.Length != 2 || line.StartsWith(";"))
+          continue;
+        String[] fields = item[1].Split(',');
+        XsdData xsdData = new XsdData();
+        xsdData.xsdTyp = fields[0].Trim() == "" ? null : fields[0].Trim();
+        xsdData.xsdElement = fields[1].Trim() == "" ? null : fields[1].Trim();
+        xsdData.isSimpleType = bool.Parse(fields[2]);
+        xsdData.hasPropertyType = bool.Parse(fields[3]);
+        addTransformItem(item[0].Trim(), xsdData);
       }
     }
 
