@@ -41,9 +41,10 @@ namespace EA
 		{
 			foreach (string name in FileProperties)
 			{
-				string value = Convert.ToString(GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(this), CultureInfo.InvariantCulture);
-				if (value != "" && value != "0" && value != "False")
-					writer.WriteAttributeString(name, value.ToLowerInvariant() == "true" ? "true" : value);
+				object value = GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(this);
+				// Absent attributes read as the default, so only other values are written.
+				if (!value.Equals("") && !value.Equals(0) && !value.Equals(false))
+					writer.WriteAttributeString(name, value is bool ? "true" : Convert.ToString(value, CultureInfo.InvariantCulture));
 			}
 		}
 	}
