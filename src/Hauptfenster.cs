@@ -140,7 +140,7 @@ public class Hauptfenster : System.Windows.Forms.Form
 		this.comboBoxDokumentationsTyp.Items.AddRange(new object[] { "Verteilte HTML-Dateien", "HTML-Gesamtdokument" });
 		this.comboBoxDokumentationsTyp.Location = new System.Drawing.Point(150, 118);
 		this.comboBoxDokumentationsTyp.Name = "comboBoxDokumentationsTyp";
-		this.comboBoxDokumentationsTyp.Size = new System.Drawing.Size(150, 24);
+		this.comboBoxDokumentationsTyp.Size = new System.Drawing.Size(170, 24);
 		this.comboBoxDokumentationsTyp.TabIndex = 10;
 		this.comboBoxDokumentationsTyp.SelectedIndex = 0;
 		this.label6.AutoSize = true;
@@ -370,6 +370,7 @@ public class Hauptfenster : System.Windows.Forms.Form
 	{
 		SaveFileDialog saveFileDialog = new SaveFileDialog();
 		saveFileDialog.Filter = "Excel-Tabelle (*.xml)|*.xml";
+		saveFileDialog.InitialDirectory = this.m_Configuration.getOutputPathFolder();
 		saveFileDialog.FileName = this.m_ApplicationSchema.Name + ".xml";
 		if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			new DocumentationWriterExcel(this.m_Repository, this.m_ApplicationSchema, this.m_EAModell, this.m_Configuration, this.listBoxAusgaben).writeExcel(saveFileDialog.FileName);
@@ -395,6 +396,7 @@ public class Hauptfenster : System.Windows.Forms.Form
 			return;
 		SaveFileDialog saveFileDialog = new SaveFileDialog();
 		saveFileDialog.Title = "Ergebnisdatei";
+		saveFileDialog.InitialDirectory = this.m_Configuration.getOutputPathFolder();
 		saveFileDialog.FileName = "Modellvergleich.txt";
 		if (saveFileDialog.ShowDialog() != DialogResult.OK)
 			return;
