@@ -229,24 +229,24 @@ namespace EA
 		public string Notes { get; set; } = "";
 	}
 
-	public class TaggedValue : ModelObject
+	/// <summary>A tagged value of a package's element or of an element.</summary>
+	public class TaggedValue : NamedTag
 	{
 		internal TaggedValue(Repository repository) : base(repository)
 		{
 		}
-
-		internal override string[] FileProperties
-		{
-			get { return new[] { "Name", "Value" }; }
-		}
-
-		public string Name { get; set; } = "";
-		public string Value { get; set; } = "";
 	}
 
-	public class AttributeTag : ModelObject
+	public class AttributeTag : NamedTag
 	{
 		internal AttributeTag(Repository repository) : base(repository)
+		{
+		}
+	}
+
+	public abstract class NamedTag : ModelObject
+	{
+		internal NamedTag(Repository repository) : base(repository)
 		{
 		}
 
