@@ -318,6 +318,9 @@ public class Hauptfenster : System.Windows.Forms.Form
 
 	private void comboBoxApplikationsschema_SelectedIndexChanged(object sender, System.EventArgs e)
 	{
+		// Opening another model clears the list, which leaves no schema chosen.
+		if (this.comboBoxApplikationsschema.SelectedIndex < 0)
+			return;
 		this.m_ApplicationSchema = this.m_ApplicationSchemas[this.comboBoxApplikationsschema.SelectedIndex] as EA.Package;
 		this.m_EAModell.generateElementMapApplicationSchema(this.m_ApplicationSchema);
 		this.textBoxVergleichsschema.Text = this.m_ApplicationSchema.Name;
