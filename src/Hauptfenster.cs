@@ -280,11 +280,7 @@ public class Hauptfenster : System.Windows.Forms.Form
 	/// </summary>
 	private void openModel(string modelPath)
 	{
-		if (this.m_Repository != null)
-		{
-			this.m_Repository.CloseFile();
-			this.m_Repository.Exit();
-		}
+		this.closeModel();
 		this.m_ModelPath = Path.GetFullPath(modelPath);
 		this.m_ModelCopyPath = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(this.m_ModelPath) + "_Arbeitskopie.eap");
 		File.Copy(this.m_ModelPath, this.m_ModelCopyPath, true);
@@ -422,6 +418,11 @@ public class Hauptfenster : System.Windows.Forms.Form
 	}
 
 	private void Hauptfenster_FormClosed(object sender, FormClosedEventArgs e)
+	{
+		this.closeModel();
+	}
+
+	private void closeModel()
 	{
 		if (this.m_Repository != null)
 		{

@@ -195,11 +195,7 @@ namespace EA
 		/// <summary>The ID of the element named by Type, else 0.</summary>
 		public int ClassifierID
 		{
-			get
-			{
-				Element classifier = m_Repository.AllElements().FirstOrDefault(e => e.Name == Type);
-				return classifier == null ? 0 : classifier.ElementID;
-			}
+			get { return m_Repository.ElementIDOfName(Type); }
 		}
 
 		public Collection Constraints

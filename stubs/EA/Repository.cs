@@ -88,7 +88,8 @@ namespace EA
 		/// <summary>The classes in file order, then the elements of the packages.</summary>
 		internal IEnumerable<Element> AllElements()
 		{
-			return AllPackages().SelectMany(p => p.m_Elements).Concat(AllPackages().Where(p => p.Element != null).Select(p => p.Element));
+			IEnumerable<Package> packages = AllPackages();
+			return packages.SelectMany(p => p.m_Elements).Concat(packages.Where(p => p.Element != null).Select(p => p.Element));
 		}
 
 		internal IEnumerable<Connector> AllConnectors()
@@ -157,7 +158,8 @@ namespace EA
 			return connector;
 		}
 
-		private int ElementIDOfName(string name)
+		/// <summary>The ID of the first element of that name, else 0.</summary>
+		internal int ElementIDOfName(string name)
 		{
 			Element element = AllElements().FirstOrDefault(e => e.Name == name);
 			return element == null ? 0 : element.ElementID;
