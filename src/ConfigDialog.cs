@@ -351,11 +351,10 @@ public class ConfigDialog : System.Windows.Forms.Form
 		folderBrowserDialog.SelectedPath = this.m_pConf.getOutputPathFolder();
 		if (folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 		{
-			// The chosen folder is written to the configuration at once, before the dialog is
-			// accepted, so it is kept even if the user later presses Abbrechen.
-			this.m_pConf.setOutputPathFolder(folderBrowserDialog.SelectedPath);
-			this.textBoxAusgabeOrdner.Text = this.m_pConf.getOutputPathFolder();
+			// The chosen folder goes into the text box only; buttonUebernehmen_Click stores it.
+			this.textBoxAusgabeOrdner.Text = folderBrowserDialog.SelectedPath;
 		}
+		folderBrowserDialog.Dispose();
 	}
 
 	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -198,8 +198,7 @@ partial class DefinitionsWriter : IDisposable
         // Selecting the last line keeps the newest progress message in view.
         m_ListBoxAusgaben.SelectedIndex = m_ListBoxAusgaben.Items.Count - 1;
 
-        // The writer is only flushed and closed on success; an exception while writing leaves the
-        // file open and incomplete.
+        // On success the writer is flushed and closed here; after an exception Dispose closes it.
         m_writer.Flush();
         m_writer.Close();
     }
@@ -547,6 +546,8 @@ partial class DefinitionsWriter : IDisposable
 
     protected virtual void Dispose(bool disposing)
     {
+        if (disposing && m_writer != null)
+            m_writer.Close();
     }
 
     public void Dispose()

@@ -419,9 +419,8 @@ internal partial class DocumentationWriter : IDisposable
         cFrameFile.WriteLine("<title>");
         cFrameFile.WriteLine(cTitleText);
         cFrameFile.WriteLine("</title>");
-        // The page declares iso-8859-1, but StreamWriter writes UTF-8 by default. Non-ASCII
-        // characters in the title may therefore show wrongly.
-        cFrameFile.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\"> ");
+        // StreamWriter writes UTF-8 by default, and the page declares it.
+        cFrameFile.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"> ");
         cFrameFile.WriteLine("</head>");
         // Layout is a 100-pixel header row over a 300-pixel feature list column beside the main
         // frame.
@@ -451,7 +450,7 @@ internal partial class DocumentationWriter : IDisposable
 
         htmlDatei.WriteLine("<html>");
         htmlDatei.WriteLine("<head>");
-        htmlDatei.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-1\"> ");
+        htmlDatei.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\"> ");
         htmlDatei.WriteLine("<style type=\"text/css\">");
         htmlDatei.WriteLine("h1 {");
         htmlDatei.WriteLine("font-family: Arial, Helvetica, sans-serif;");

@@ -338,14 +338,17 @@ public class Hauptfenster : System.Windows.Forms.Form
 		xmlSchemaErzeugung.setConfiguration(this.m_Configuration);
 		xmlSchemaErzeugung.schemaErzeugen();
 		if (this.m_Configuration.getGenerateDefinitions())
-			new DefinitionsWriter(this.m_Repository, this.m_ApplicationSchema, this.m_EAModell, this.m_Configuration, this.listBoxAusgaben).writeElements();
+			using (DefinitionsWriter definitionsWriter = new DefinitionsWriter(this.m_Repository, this.m_ApplicationSchema, this.m_EAModell, this.m_Configuration, this.listBoxAusgaben))
+				definitionsWriter.writeElements();
 	}
 
 	private void buttonDokumentation_Click(object sender, System.EventArgs e)
 	{
 		this.m_Configuration.generateDocumentationOutputFolders();
 		CPPExample.DocumentationWriterConfiguration dialog = new CPPExample.DocumentationWriterConfiguration(this.m_Configuration);
-		if (dialog.ShowDialog() != DialogResult.OK)
+		DialogResult result = dialog.ShowDialog();
+		dialog.Dispose();
+		if (result != DialogResult.OK)
 			return;
 		string documentationType = (string)this.comboBoxDokumentationsTyp.SelectedItem;
 		DocumentationWriter documentationWriter = new DocumentationWriter(this.m_Repository, this.m_ApplicationSchema, this.m_EAModell,

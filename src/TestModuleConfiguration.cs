@@ -336,7 +336,7 @@ public class TestModuleConfiguration : Form
 
     /// <summary>
     /// A profile run excludes the other checks: they are disabled while it is ticked and re-enabled
-    /// when it is cleared. Re-enabling sets sequence numbers enabled even if consistency is off.
+    /// when it is cleared; sequence numbers are then offered only with consistency on.
     /// </summary>
     private void checkBoxProfil_CheckedChanged(object sender, EventArgs e)
     {
@@ -354,7 +354,7 @@ public class TestModuleConfiguration : Form
             this.checkBoxDokumentation.Enabled = true;
             this.checkBoxISO.Enabled = true;
             this.checkBoxKonsistenz.Enabled = true;
-            this.checkBoxSequenceNumbers.Enabled = true;
+            this.checkBoxSequenceNumbers.Enabled = this.checkBoxKonsistenz.Checked;
         }
     }
 	private void checkBoxKonsistenz_CheckedChanged(object sender, EventArgs e)

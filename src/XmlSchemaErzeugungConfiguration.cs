@@ -182,12 +182,13 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       // application path.
       File.Copy(orgName, newName, true);
 
-      // Logo (wenn vorhanden) kopieren
-      if (logoPath != null)
+      // Logo (wenn vorhanden) kopieren; ein Logo, das schon dort liegt, bleibt, wie es ist
+      if (logoPath != null && File.Exists(logoPath))
       {
         String name = Path.GetFileName(logoPath);
         String bildName = Path.Combine(documentationPathFolder, name);
-        File.Copy(logoPath, bildName, true);
+        if (Path.GetFullPath(logoPath) != Path.GetFullPath(bildName))
+          File.Copy(logoPath, bildName, true);
       }
     }
 

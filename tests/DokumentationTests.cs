@@ -1,5 +1,8 @@
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 
@@ -77,6 +80,29 @@ public class DokumentationTests
 		string gesamt = html(modell, "FeatureCatalogue.html");
 		Assert.Contains("Feature catalogue geb:Gebaeudemodell", gesamt);
 		Assert.Contains("<a href=\"#geb_Person\">Person</a>", gesamt);
+	}
+
+	[Fact]
+	public void LogoDialogMitVerschobenemOderSchonKopiertemLogo()
+	{
+		TestModell modell = new TestModell();
+		modell.Konfiguration.setLogoPath(Path.Combine(modell.Ordner, "verschoben.png"));
+		modell.Konfiguration.generateDocumentationOutputFolders();
+		new CPPExample.DocumentationWriterConfiguration(modell.Konfiguration).Dispose();
+		Assert.Null(modell.Konfiguration.getLogoPath());
+
+		string logo = Path.Combine(modell.Ordner, "Dokumentation", "logo.png");
+		using (Bitmap bild = new Bitmap(4, 4))
+			bild.Save(logo, ImageFormat.Png);
+		modell.Konfiguration.setLogoPath(logo);
+		modell.Konfiguration.generateDocumentationOutputFolders();
+		using (CPPExample.DocumentationWriterConfiguration dialog = new CPPExample.DocumentationWriterConfiguration(modell.Konfiguration))
+		{
+			dialog.Show();
+			((Button)dialog.Controls.Find("buttonBeenden", true).Single()).PerformClick();
+		}
+		Assert.Equal(logo, modell.Konfiguration.getLogoPath());
+		Assert.True(new FileInfo(logo).Length > 0);
 	}
 
 	[Fact]

@@ -91,6 +91,10 @@ public class StartTests
 			ausfuehren.PerformClick();
 			Assert.Equal(new[] { "10", "11", "12" }, modell.Element("Person").Attributes.Cast<EA.Attribute>().Select(a => EAModell.getTaggedValue(a, "sequenceNumber")).Concat(
 				new[] { EAModell.getTaggedValue(EAModell.getReferencedEnd(modell.Element("Person"), modell.Element("Person").Connectors.Cast<EA.Connector>().Single(c => c.Type == "Association")), "sequenceNumber") }));
+			Steuerelement<TextBox>(dialog, "textBoxSequenceNumbersStart").Text = "zehn";
+			ausfuehren.PerformClick();
+			Assert.Equal("Der Start der Sequence Numbers ist keine ganze Zahl", Steuerelement<TextBox>(dialog, "textBoxAusgabe").Text);
+			Assert.Equal("10", EAModell.getTaggedValue(modell.Element("Person").Attributes.GetAt(0) as EA.Attribute, "sequenceNumber"));
 
 			Steuerelement<CheckBox>(dialog, "checkBoxModellueberschreiben").Checked = true;
 			Steuerelement<Button>(dialog, "buttonBeenden").PerformClick();

@@ -6,6 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
+// Windows Forms under Mono keeps shared state that is not safe for forms built on several threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The example model copied into a folder of its own, opened and mapped the way the main window does it; the
 /// outputs of the jobs land in that folder.

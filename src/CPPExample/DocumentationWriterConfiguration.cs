@@ -37,8 +37,16 @@ namespace CPPExample
 			this.comboBoxSprache.SelectedItem=pConfigurationP.getSprache();
 			if(pConfigurationP.getLogoPath()!=null)
 			{
-				// Image.FromFile throws if the stored path no longer exists or is not an image.
-				this.pictureBoxLogo.Image = System.Drawing.Image.FromFile(pConfigurationP.getLogoPath());
+				// A stored logo that no longer exists or is not an image is dropped from the
+				// configuration.
+				try
+				{
+					this.pictureBoxLogo.Image = System.Drawing.Image.FromFile(pConfigurationP.getLogoPath());
+				}
+				catch (Exception)
+				{
+					pConfigurationP.setLogoPath(null);
+				}
 			}
 			else
 			{
@@ -60,6 +68,10 @@ namespace CPPExample
 				if (components != null)
 				{
 					components.Dispose();
+				}
+				if (pictureBoxLogo.Image != null)
+				{
+					pictureBoxLogo.Image.Dispose();
 				}
 			}
 			base.Dispose(disposing);
@@ -196,10 +208,24 @@ namespace CPPExample
 		{
 			if( openFileDialogLogo.ShowDialog() == DialogResult.OK )  
 			{
-				// The path is stored before loading, so an unreadable image still replaces the
-				// configured logo.
+				// The path is stored only after the image has been loaded, so a file that is not a
+				// readable image leaves the configured logo as it was.
+				System.Drawing.Image logo;
+				try
+				{
+					logo = System.Drawing.Image.FromFile(openFileDialogLogo.FileName);
+				}
+				catch (Exception)
+				{
+					MessageBox.Show("Die Datei " + openFileDialogLogo.FileName + " ist kein lesbares Bild", this.Text);
+					return;
+				}
+				if (this.pictureBoxLogo.Image != null)
+				{
+					this.pictureBoxLogo.Image.Dispose();
+				}
+				this.pictureBoxLogo.Image = logo;
 				this.pConfiguration.setLogoPath(openFileDialogLogo.FileName);
-				this.pictureBoxLogo.Image = System.Drawing.Image.FromFile(pConfiguration.getLogoPath());
 			}
 		}
 
@@ -213,8 +239,9 @@ namespace CPPExample
 				string file=Path.GetFileName(pConfiguration.getLogoPath());
 				logoPathInZiel=Path.Combine(pConfiguration.getDocumentationPathFolder(),file);
 				// Copies the logo next to the documentation under its own file name, overwriting
-				// an earlier copy.
-				File.Copy(pConfiguration.getLogoPath(),logoPathInZiel,true);
+				// an earlier copy; a logo that already lies there stays as it is.
+				if(Path.GetFullPath(pConfiguration.getLogoPath())!=Path.GetFullPath(logoPathInZiel))
+					File.Copy(pConfiguration.getLogoPath(),logoPathInZiel,true);
 			}
 		}
 

@@ -629,9 +629,15 @@ namespace CPPExample
 					int sequenceNumberStart;
 
 					// An empty start field means numbering starts at 0. Text that is not an
-					// integer makes Convert.ToInt32 throw a FormatException.
+					// integer is reported and nothing is numbered.
 					if(textBoxSequenceNumbersStart.Text != null && textBoxSequenceNumbersStart.Text.CompareTo("") != 0)
-						sequenceNumberStart = Convert.ToInt32(textBoxSequenceNumbersStart.Text);
+					{
+						if(!Int32.TryParse(textBoxSequenceNumbersStart.Text, out sequenceNumberStart))
+						{
+							textBoxAusgabe.Text = "Der Start der Sequence Numbers ist keine ganze Zahl";
+							break;
+						}
+					}
 					else
 						sequenceNumberStart = 0;
 
