@@ -1255,13 +1255,11 @@ public partial class ApplikationsschemaTest : IDisposable
 				Package subPackage = pPackage.Packages.GetAt((short)index) as Package;
 				String xmlnsSub = EAModell.getTaggedValue(subPackage,
 					"xmlns");
-				// A sub-package without its own xmlns inherits the prefix of its parent. Once
-				// reassigned, xmlns also carries over to the sub-packages that follow at the same
-				// level.
-				if (xmlnsSub.CompareTo("") != 0)
-					xmlns = xmlnsSub;
+				// A sub-package without its own xmlns inherits the prefix of its parent.
+				if (xmlnsSub.CompareTo("") == 0)
+					xmlnsSub = xmlns;
 				this.generateElementLists(subPackage,
-					xmlns);
+					xmlnsSub);
 			}
 		}
 	}

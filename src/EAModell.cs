@@ -152,9 +152,7 @@ public class EAModell : IDisposable
 	public static void deletePackagesRecursive(Package pPackage, string profile)
 	{
 		int i = 0;
-		// Deletes at most one excluded child per call, because the indices shift after Delete and
-		// Refresh. With several excluded siblings at the same level, only the first one is removed
-		// on this pass.
+		// After Delete and Refresh the next sibling moves to index i, so i is not advanced then.
 		if (0 < pPackage.Packages.Count)
 			do
 			{
@@ -163,7 +161,7 @@ public class EAModell : IDisposable
 				{
 					pPackage.Packages.Delete((short)i);
 					pPackage.Packages.Refresh();
-					break;
+					continue;
 				}
 					i++;
 			}
@@ -314,7 +312,7 @@ public class EAModell : IDisposable
 	public static int getUMLElementsRecursive(Package pPackage, string xmlns, SortedList elementList)
 	{
 		// Elements of this package are collected first. Each child then picks its own "xmlns"
-		// override, and without one it inherits the current prefix.
+		// override, and without one it inherits this package's prefix.
 		getUMLElements(pPackage, xmlns, elementList);
 		int i = 0;
 		if (0 < pPackage.Packages.Count)
@@ -323,9 +321,9 @@ public class EAModell : IDisposable
 				Package p = pPackage.Packages.GetAt((short)i) as Package;
 				string nsKuerzel;
 				nsKuerzel = getTaggedValue(p, "xmlns");
-				if (nsKuerzel.CompareTo("") != 0)
-					xmlns = nsKuerzel;
-				getUMLElementsRecursive(p, xmlns, elementList);
+				if (nsKuerzel.CompareTo("") == 0)
+					nsKuerzel = xmlns;
+				getUMLElementsRecursive(p, nsKuerzel, elementList);
 				i++;
 			}
 			while (i < pPackage.Packages.Count);
@@ -743,12 +741,13 @@ public class EAModell : IDisposable
 	public static void changeToMandatory(Element pElement, ConnectorEnd pConnectorEnd)
 	{
 		// Raises a lower bound of "0" to "1" and writes "unbounded" back as "*". "0..1" becomes
-		// "1", and "0..*" becomes "1..*". A cardinality without '..' gives a null upper bound, and
-		// the CompareTo call below then throws.
+		// "1", and "0..*" becomes "1..*". A single value such as "1" is its own upper bound.
 		string lowerBound = getLowerBound(pConnectorEnd.Cardinality);
 		string upperBound = getUpperBound(pConnectorEnd.Cardinality);
 		if (lowerBound.CompareTo("0") == 0)
 			lowerBound = "1";
+		if (upperBound == null)
+			upperBound = lowerBound;
 		if (upperBound.CompareTo("unbounded") == 0)
 			upperBound = "*";
 		string cardinality;
@@ -2132,9 +2131,9 @@ public class EAModell : IDisposable
 	/// <returns>keine Ausnahmen aufgetreten</returns>
 	public static bool isMandatory(ConnectorEnd pConnectorEnd)
 	{
-		// Only the part before the first '.' is compared. An empty or null cardinality makes
-		// getLowerBound return null, and CompareTo on null throws.
-		if (getLowerBound(pConnectorEnd.Cardinality).CompareTo("0") != 0)
+		// Only the part before the first '.' is compared. An empty cardinality counts as
+		// mandatory, as an empty lower bound of an attribute does.
+		if (String.Compare(getLowerBound(pConnectorEnd.Cardinality), "0") != 0)
 			return true;														
 		else
 			return false;														
@@ -2566,7 +2565,8 @@ public class EAModell : IDisposable
 						if (addADE || elementType != ELEMENT_TYPE.ADE_ELEMENT)
 						{
 							string namespaceKuerzel = getNamespaceKuerzel(pNextElement) + ":" + pNextElement.Name;
-							elementList.Add(namespaceKuerzel, pNextElement);
+							// A subclass reached through two parents is listed once.
+							elementList[namespaceKuerzel] = pNextElement;
 							// Recursion descends into each accepted subclass only. When addADE is
 							// false, an ADE subclass and its whole subtree are left out.
 							getDerivedClassesRecursive(pNextElement, elementList, addADE);

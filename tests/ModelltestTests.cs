@@ -64,6 +64,29 @@ public class ModelltestTests
 	}
 
 	[Fact]
+	public void ProfiltestMitRautenvererbungUndAssoziationsendeOhneKardinalitaet()
+	{
+		TestModell modell = new TestModell(m =>
+		{
+			XElement bauwerke = TestModell.Paket(m, "Bauwerke");
+			foreach (string name in new[] { "Wohnhaus", "Denkmal", "Villa" })
+				bauwerke.Add(new XElement("Element", new XAttribute("Name", name), new XAttribute("Type", "Class"), new XAttribute("Stereotype", "FeatureType")));
+			foreach (string[] paar in new[] { new[] { "Wohnhaus", "Gebaeude" }, new[] { "Denkmal", "Gebaeude" }, new[] { "Villa", "Wohnhaus" }, new[] { "Villa", "Denkmal" } })
+				bauwerke.Add(new XElement("Connector", new XAttribute("Type", "Generalization"), new XAttribute("Client", paar[0]), new XAttribute("Supplier", paar[1])));
+			foreach (string name in new[] { "Gebaeude", "Wohnhaus", "Denkmal" })
+				TestModell.Klasse(m, name).AddFirst(new XElement("TaggedValue", new XAttribute("Name", "excludedInProfile"), new XAttribute("Value", "Basis")));
+			XElement besitzt = m.Descendants("ClientEnd").Single();
+			besitzt.SetAttributeValue("Cardinality", null);
+			besitzt.Add(new XElement("TaggedValue", new XAttribute("Name", "excludedInProfile"), new XAttribute("Value", "Basis")));
+		});
+		XElement fehler = testen(modell, false, false, false, false, "Basis").Root.Element("profileErrors");
+
+		Assert.Equal(new[] { "Denkmal", "Gebaeude", "Wohnhaus" }, fehler.Elements("InheritanceError").Select(f => (string)f.Attribute("elementName")));
+		Assert.All(fehler.Elements("InheritanceError"), f => Assert.Equal("geb:Villa", (string)f.Attribute("derivedElementName")));
+		Assert.Equal("Person", (string)fehler.Element("CardinalityError").Attribute("elementName"));
+	}
+
+	[Fact]
 	public void SequenceNumbersWerdenKorrigiertStattProtokolliert()
 	{
 		TestModell modell = new TestModell(m => tag(attribut(m, "Gebaeude", "geschosse"), "sequenceNumber").SetAttributeValue("Value", "1"));
