@@ -360,18 +360,9 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                 }
                 else
                 {
-                    // The children are written into this package's open writer. The package's own
-                    // elements are written by the call at 256 only when there are no children.
-                    itor = listOfPackages.GetEnumerator();
-                    if (itor.MoveNext())
-                    {
-                        do
-                        {
-                            Package subPackage = itor.Current as Package;
-                            // Each child call recurses into its own nested packages.
-                            this.transformUMLToXmlSchema(subPackage, writer);
-                        } while (itor.MoveNext());
-                    }
+                    // The package's own elements and all its nested packages are written into
+                    // this package's open writer, as schemaErzeugen does for the root.
+                    this.transformUMLToXmlSchema(pPackage, writer);
                     writer.WriteEndElement(); // "schema"
                     writer.Flush();
                     writer.Close();
@@ -457,25 +448,22 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                                     transformationResult = this.transformCodeList(pElement);
                                     break;
                                 default:
-                                    // An unknown stereotype is reported only by selecting the
-                                    // message text. Nothing is added to the list.
                                     msg = "" + msg + "Unbekannter Stereotype eines Elements: " + pElement.Stereotype;
-                                    m_ListBoxAusgaben.SelectedItem = msg;
+                                    m_ListBoxAusgaben.Items.Add(msg);
                                     knownStereotype = false;
                                     break;
                             }
 
-                            // The outcome is shown by selecting a text that is not in the list. No
-                            // new line is added for ok or for an error.
+                            // The outcome is added as a line of its own.
                             if (knownStereotype)
                             {
                                 if (transformationResult)
                                 {
-                                    m_ListBoxAusgaben.SelectedItem = msg + " ok";
+                                    m_ListBoxAusgaben.Items.Add(msg + " ok");
                                 }
                                 else
                                 {
-                                    m_ListBoxAusgaben.SelectedItem = msg + " Fehler !!!!";
+                                    m_ListBoxAusgaben.Items.Add(msg + " Fehler !!!!");
                                 }
                             }
                         }
@@ -523,7 +511,10 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
              string subPackageNs = EAModell.getTaggedValue(subPackage, "targetNamespace");
              // An include is only valid for the same target namespace, hence the empty-or-equal
              // case uses include.
-             if (subPackageNs.CompareTo("") != 0 && subPackageNs.CompareTo(packageNamespace) != 0) {
+             if (EAModell.includedInProfile(m_Profile, subPackage) == false) {
+                 // A package excluded by the profile gets no file, so nothing refers to it.
+             }
+             else if (subPackageNs.CompareTo("") != 0 && subPackageNs.CompareTo(packageNamespace) != 0) {
                  pWriter.WriteStartElement("import");
                  pWriter.WriteAttributeString("namespace",subPackageNs);
                  pWriter.WriteAttributeString("schemaLocation", xsdDocument);
@@ -1169,6 +1160,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                 attributeType = EAModell.getElementTypeNew(referencedElement);
                 switch (attributeType)
                 {
+                    case ELEMENT_TYPE.FEATURE_COLLECTION:
                     case ELEMENT_TYPE.FEAT:
                     case ELEMENT_TYPE.GML_ELEMENT:
                     case ELEMENT_TYPE.DATATYPE:
@@ -1713,9 +1705,8 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                     {
                         String deviatingPropertyTypeName = EAModell.getTaggedValue(referencedElement,"deviantPropertyTypeName");
                         if (deviatingPropertyTypeName != null && deviatingPropertyTypeName.CompareTo("") != 0) {
-                           // Unlike addAttribute, the deviant name is used without a namespace
-                           // prefix.
-                           type = deviatingPropertyTypeName;
+                           // As in addAttribute, the deviant name takes the namespace prefix.
+                           type = attributePrefix + ":" + deviatingPropertyTypeName;
                         }
                         else {
                             type = attributePrefix + ":" + attributeTypeName + "PropertyType";
@@ -1841,9 +1832,8 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                     }
                     if (type == null)
                     {
-                        // The fallback reads deviantTypeName, not deviantPropertyTypeName as in
-                        // addRelation.
-                        tagValue = EAModell.getTaggedValue(targetElement,"deviantTypeName");
+                        // The fallback reads deviantPropertyTypeName, as addRelation does.
+                        tagValue = EAModell.getTaggedValue(targetElement,"deviantPropertyTypeName");
                         if (tagValue != null && tagValue != "") {
                             type = typePrefix + ":" + tagValue;
                         }
@@ -1866,7 +1856,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         else if (isCodelist && m_Configuration.getGenerateCodelistAnnotation()) {
                addCodeListReferenceAnnotation(referencedEnd, targetElement, pWriter);
         }
-        else if (m_Configuration.getGenerateReferenceAnnotation()) {
+        else if (m_Configuration.getAddAttributeDocumentation()) {
                   addRelationDocumentation(referencedEnd,pWriter);
         }
         pWriter.WriteEndElement();
@@ -1970,8 +1960,12 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
           string typePrefix = m_EAModell.getNamespaceKuerzel(pElement);
           if (typePrefix == null) return;
           // This must build the same name as addADEHookElement plus the prefix. With hook prefix
-          // "_Gen" and class "Bau", the result is "ns:_GenBau".
-          string superType = typePrefix + ":" + m_Configuration.getADEHookName() + pElement.Name;
+          // "_Gen" and class "Bau", the result is "ns:_GenBau"; deviantADEHookName replaces "Bau".
+          string hookName = EAModell.getTaggedValue(pElement, "deviantADEHookName");
+          if (hookName == null || hookName == "") {
+              hookName = pElement.Name;
+          }
+          string superType = typePrefix + ":" + m_Configuration.getADEHookName() + hookName;
           pWriter.WriteStartElement("element");
           pWriter.WriteAttributeString("ref", superType);
           pWriter.WriteAttributeString("minOccurs","0");
@@ -1980,7 +1974,11 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
     }
     //  =====================================================================================
     protected void addADEHookElement(Element pElement, XmlTextWriter pWriter) {
-        string hookName = m_Configuration.getADEHookName() + pElement.Name;
+        string hookName = EAModell.getTaggedValue(pElement, "deviantADEHookName");
+        if (hookName == null || hookName == "") {
+            hookName = pElement.Name;
+        }
+        hookName = m_Configuration.getADEHookName() + hookName;
         pWriter.WriteStartElement("element");
         pWriter.WriteAttributeString("name", hookName);
         pWriter.WriteAttributeString("type", "anyType");
@@ -2083,7 +2081,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                                                         if (m_Configuration.transformStandardType(type) == null) {
                                                            if (type.IndexOf(":") < 0) {
                                                                 type = m_EAModell.getNamespaceKuerzel(pSuperElement);
-                                                                if (type.CompareTo("") != 0) {
+                                                                if (type != null && type.CompareTo("") != 0) {
                                                                     str3 = type + ":" + pEAAttribute.Type;
                                                                     pEAAttribute.Type = str3;
                                                                     pEAAttribute.Update();

@@ -73,6 +73,26 @@ public class XmlSchemaTests
 	}
 
 	[Fact]
+	public void UnterpaketOhneXsdDocumentUndAusgeschlossenesPaket()
+	{
+		TestModell modell = new TestModell(m =>
+		{
+			TestModell.Paket(m, "Bauwerke").Add(new XElement("Package", new XAttribute("Name", "Nebengebaeude"),
+				new XElement("Element", new XAttribute("Name", "Garage"), new XAttribute("Type", "Class"), new XAttribute("Stereotype", "FeatureType"))));
+			TestModell.Paket(m, "Gebaeudemodell").Add(new XElement("Package", new XAttribute("Name", "Planung"),
+				new XElement("TaggedValue", new XAttribute("Name", "xsdDocument"), new XAttribute("Value", "planung.xsd")),
+				new XElement("TaggedValue", new XAttribute("Name", "excludedInProfile"), new XAttribute("Value", "Basis"))));
+		});
+		erzeugen(modell, "Basis");
+
+		Assert.Equal(new[] { "basisklassen.xsd", "bauwerke.xsd" }, schema(modell, "gebaeudemodell.xsd").Root.Elements(Xsd + "include").Select(e => (string)e.Attribute("schemaLocation")));
+		Assert.False(File.Exists(Path.Combine(modell.Ordner, "Schema", "planung.xsd")));
+		XDocument bauwerke = schema(modell, "bauwerke.xsd");
+		Assert.NotNull(typ(bauwerke, "GebaeudeType"));
+		Assert.NotNull(typ(bauwerke, "GarageType"));
+	}
+
+	[Fact]
 	public void ImProfilAusgeschlosseneKlasseFehltImSchema()
 	{
 		TestModell modell = new TestModell(m => TestModell.Klasse(m, "Gebaeude").AddFirst(new XElement("TaggedValue", new XAttribute("Name", "excludedInProfile"), new XAttribute("Value", "Kurz;Basis"))));
