@@ -1662,13 +1662,8 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
             m_ListBoxAusgaben.Items.Add(msg);
             return;
         }
-        // deviantADEHookName replaces the base class name in the hook, and must match the name the
-        // base used in addADEHookElement.
-        String hookName = EAModell.getTaggedValue(pBaseClass, "deviantADEHookName");
-        if (hookName == null || hookName == "") {
-            hookName = pBaseClass.Name;
-        }
-        String substitutionGroup = typePrefix + ":" + m_Configuration.getADEHookName() + hookName;
+        // The hook is the one the base class declares in addADEHookElement.
+        String substitutionGroup = typePrefix + ":" + generateADEHookName(pBaseClass);
 
         name = pAttribute.Name;
         attributeTypeName = pAttribute.Type;
@@ -1766,11 +1761,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
             m_ListBoxAusgaben.Items.Add(msg);
             return;
         }
-        String hookName = EAModell.getTaggedValue(pBaseClass, "deviantADEHookName");
-        if (hookName == null || hookName == "") {
-            hookName = pBaseClass.Name;
-        }
-        String substitutionGroup = superPrefix + ":" + m_Configuration.getADEHookName() + hookName;
+        String substitutionGroup = superPrefix + ":" + generateADEHookName(pBaseClass);
 
         ConnectorEnd referencedEnd;
         ConnectorEnd selfEnd;
@@ -1959,13 +1950,8 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
     protected void addADEHookAttribute(Element pElement, XmlTextWriter pWriter) {
           string typePrefix = m_EAModell.getNamespaceKuerzel(pElement);
           if (typePrefix == null) return;
-          // This must build the same name as addADEHookElement plus the prefix. With hook prefix
-          // "_Gen" and class "Bau", the result is "ns:_GenBau"; deviantADEHookName replaces "Bau".
-          string hookName = EAModell.getTaggedValue(pElement, "deviantADEHookName");
-          if (hookName == null || hookName == "") {
-              hookName = pElement.Name;
-          }
-          string superType = typePrefix + ":" + m_Configuration.getADEHookName() + hookName;
+          // The name of addADEHookElement plus the prefix, e.g. "ns:_GenBau".
+          string superType = typePrefix + ":" + generateADEHookName(pElement);
           pWriter.WriteStartElement("element");
           pWriter.WriteAttributeString("ref", superType);
           pWriter.WriteAttributeString("minOccurs","0");
@@ -1974,16 +1960,22 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
     }
     //  =====================================================================================
     protected void addADEHookElement(Element pElement, XmlTextWriter pWriter) {
-        string hookName = EAModell.getTaggedValue(pElement, "deviantADEHookName");
-        if (hookName == null || hookName == "") {
-            hookName = pElement.Name;
-        }
-        hookName = m_Configuration.getADEHookName() + hookName;
+        string hookName = generateADEHookName(pElement);
         pWriter.WriteStartElement("element");
         pWriter.WriteAttributeString("name", hookName);
         pWriter.WriteAttributeString("type", "anyType");
         pWriter.WriteAttributeString("abstract", "true");
         pWriter.WriteEndElement();
+    }
+    //  =====================================================================================
+    // Name of the hook element of a class: with hook prefix "_Gen" and class "Bau" it is
+    // "_GenBau"; a deviantADEHookName tag replaces "Bau".
+    protected string generateADEHookName(Element pElement) {
+        string hookName = EAModell.getTaggedValue(pElement, "deviantADEHookName");
+        if (hookName == null || hookName == "") {
+            hookName = pElement.Name;
+        }
+        return m_Configuration.getADEHookName() + hookName;
     }
     //  =====================================================================================
     protected string generateCodeListDictionaryName(Element pCodeListElement) {
