@@ -36,13 +36,10 @@ public class AppConfigPath : System.IDisposable
 
 	private void createPath()
 	{
-		string str;
 		string executablePath = Application.ExecutablePath;
 		// Keeps the trailing backslash, e.g. C:\app\bin\x.exe gives C:\app\bin\.
-		int num = executablePath.LastIndexOf(Path.DirectorySeparatorChar);
-		str = executablePath.Substring(0, num + 1);
-		this.m_Path = str;
-		if (!System.IO.File.Exists(str + "UML-Transformation.ini"))
+		this.m_Path = executablePath.Substring(0, executablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+		if (!System.IO.File.Exists(this.m_Path + "UML-Transformation.ini"))
 		{
 			// Without the ini beside the executable, falls back two levels up into AppConfig.
 			this.m_Path = this.m_Path + Path.Combine("..", "..", "AppConfig") + Path.DirectorySeparatorChar;

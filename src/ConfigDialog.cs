@@ -29,19 +29,19 @@ public class ConfigDialog : System.Windows.Forms.Form
 
 	public ConfigDialog(XmlSchemaErzeugungConfiguration pConf)
 	{
-		// The flag stays false if InitializeComponent or initialize throws, so the finally block
+		// constructed stays false if InitializeComponent or initialize throws, so the finally block
 		// disposes the half-built form before the exception leaves the constructor.
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			this.InitializeComponent();
 			this.m_pConf = pConf;
 			this.initialize();
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				this.Dispose(true);
 			}
@@ -53,10 +53,9 @@ public class ConfigDialog : System.Windows.Forms.Form
 	/// </summary>
 	private void DisposeComponents()
 	{
-		System.ComponentModel.Container container = this.components;
-		if (container != null)
+		if (this.components != null)
 		{
-			((System.IDisposable)container).Dispose();
+			this.components.Dispose();
 		}
 	}
 
@@ -357,8 +356,7 @@ public class ConfigDialog : System.Windows.Forms.Form
 		folderBrowserDialog.Dispose();
 	}
 
-	[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		// When disposing, the return inside try still runs the finally, so base.Dispose(true) is
 		// called exactly once and base.Dispose(false) is reached only on the non-disposing path.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Xsl;
@@ -1119,8 +1118,8 @@ internal partial class DocumentationWriter : IDisposable
     /// </summary>
     protected void writeElementAttribute(Element pElement,
       Attribute pAttribute,
-      [MarshalAs(UnmanagedType.U1)] bool isADEProperty,
-      [MarshalAs(UnmanagedType.U1)] bool isSuperclassProperty,
+      bool isADEProperty,
+      bool isSuperclassProperty,
       string elementName)
     {
         bool j = true;
@@ -1274,8 +1273,8 @@ internal partial class DocumentationWriter : IDisposable
     /// </summary>
     protected void writeElementAssociation(Element pElement,
       Connector pConnector,
-      [MarshalAs(UnmanagedType.U1)] bool isADEProperty,
-      [MarshalAs(UnmanagedType.U1)] bool isSuperclassProperty,
+      bool isADEProperty,
+      bool isSuperclassProperty,
       string elementName)
     {
         bool j = true;
@@ -1702,7 +1701,7 @@ internal partial class DocumentationWriter : IDisposable
 
     #region IDisposable Member
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
         if (disposing)
         {

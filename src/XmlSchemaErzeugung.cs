@@ -50,10 +50,10 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
     } // constructor
     // Destruktor
     // -----------
-    private void dw()
+    private void releaseResources()
     {
        // Speicherbereinigung
-   } // endof dw
+   } // endof releaseResources
     /// <summary>
     /// Entry point of the run. It checks the three mandatory tagged values, flattens multiple
     /// inheritance in the model, then writes the root schema file and, where needed, one file per
@@ -2127,13 +2127,13 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         }
     } // endof eliminateMultipleInheritance
     /// <summary>
-    /// Standard dispose pattern. There are no unmanaged resources, and dw does nothing.
+    /// Standard dispose pattern. There are no unmanaged resources, and releaseResources does nothing.
     /// </summary>
     protected virtual void Dispose(bool disposing)
     {
         if (disposing)
         {
-            this.dw();
+            this.releaseResources();
         }
     } // endOf Dispose
     public void Dispose()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 using System.IO;
 using System.Collections;
 
@@ -271,7 +270,6 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
     /// <summary>
     /// A profile counts as active for any non-null value, including an empty string.
     /// </summary>
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool isProfileActive()
     {
       return profil != null;
@@ -328,11 +326,10 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       return logoPath;
     }
 
-    public void setAddSuperclassProperties([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setAddSuperclassProperties(bool b)
     {
       addSuperclassProperties = b;
     }
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getAddSuperclassProperties()
     {
       return addSuperclassProperties;
@@ -400,78 +397,71 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       return adeHookName;
     }
     
-    public void setAddSchemaHeaders([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setAddSchemaHeaders(bool b)
     {
       this.schemaHeaders = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getAddSchemaHeaders()
     {
       return schemaHeaders;
     }
 
-    public void setAddElementDocumentation([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setAddElementDocumentation(bool b)
     {
       this.elementDocumentation = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getAddElementDocumentation()
     {
       return elementDocumentation;
     }
 
-    public void setAddAttributeDocumentation([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setAddAttributeDocumentation(bool b)
     {
       this.attributeDocumentation = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getAddAttributeDocumentation()
     {
       return attributeDocumentation;
     }
 
-    public void setAddEnumerationDocumentation([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setAddEnumerationDocumentation(bool b)
     {
       this.enumerationDocumentation = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getAddEnumerationDocumentation()
     {
       return enumerationDocumentation;
     }
     
-    public void setGenerateCodeListDictionaries([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setGenerateCodeListDictionaries(bool b)
     {
       this.codeListDictionaries = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getGenerateCodeListDictionaries()
     {
       return codeListDictionaries;
     }
 
-    public void setGenerateEnumerationDictionaries([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setGenerateEnumerationDictionaries(bool b)
     {
       this.enumerationDictionaries = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getGenerateEnumerationDictionaries()
     {
       return enumerationDictionaries;
     }
     
-    public void setGenerateDefinitions([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setGenerateDefinitions(bool b)
     {
       this.definitions = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getGenerateDefinitions()
     {
       return definitions;
@@ -536,34 +526,31 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
       return sprache;
     }
 
-    public void setGenerateReferenceAnnotation([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setGenerateReferenceAnnotation(bool b)
     {
       this.generateReferenceAnnotation = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getGenerateReferenceAnnotation()
     {
       return generateReferenceAnnotation;
     }
 
-    public void setGenerateCodelistAnnotation([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setGenerateCodelistAnnotation(bool b)
     {
       this.generateCodelistAnnotation = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getGenerateCodelistAnnotation()
     {
       return generateCodelistAnnotation;
     }
 
-    public void setQualifiedCodelistDictionaries([MarshalAs(UnmanagedType.U1)] bool b)
+    public void setQualifiedCodelistDictionaries(bool b)
     {
       this.generateQualifiedCodelistDictionaries = b;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
     public bool getQualifiedCodelistDictionaries()
     {
       return generateQualifiedCodelistDictionaries;
@@ -574,7 +561,7 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
     /// directories are listed before the destination is created, so copying into a subfolder of the
     /// source cannot make it recurse into its own output.
     /// </summary>
-    public static void copyDirectory(string sourceDirectory, string destDirectory, [MarshalAs(UnmanagedType.U1)] bool copySubDirectories)
+    public static void copyDirectory(string sourceDirectory, string destDirectory, bool copySubDirectories)
     {
       DirectoryInfo currentDirectory = new DirectoryInfo(sourceDirectory);
       DirectoryInfo[] childDirectoryList = currentDirectory.GetDirectories();
@@ -617,7 +604,7 @@ public class XmlSchemaErzeugungConfiguration : IDisposable
     /// Nothing is released yet. This follows the standard dispose pattern so subclasses can
     /// override it.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
       if (disposing)
       {

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 /**
  * Struktur für die Zuordnung von GKZ (Element, optional Typ, BOOLEAN-Wert). 
@@ -17,7 +16,7 @@ public class XsdData : IDisposable
     hasPropertyType = true; // Feature, Objekt kann Attribute des Typs PT_PropertyType enthalten?
   }
 
-  protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+  protected virtual void Dispose(bool disposing)
   {
     if (disposing)
     {
