@@ -100,7 +100,7 @@ internal partial class DocumentationWriter : IDisposable
         {
             var element = packagesEnum.Current as Package;
             // name is unused. It only makes the package name visible when debugging.
-            var name = ((IDualPackage)element).Name;
+            var name = element.Name;
             if (EAModell.getTaggedValue(element, "gmlMixin").CompareTo("true") != 0)
                 EAModell.getUMLElements(element, applicationSchemaNamespaceKuerzel, allTypeElements);
         } while (packagesEnum.MoveNext());
@@ -142,7 +142,7 @@ internal partial class DocumentationWriter : IDisposable
         do
         {
             var element = packagesEnum.Current as Package;
-            var name = ((IDualPackage)element).Name;
+            var name = element.Name;
             if (EAModell.includedInProfile(m_Profile, element))
                 writePackage(element, 0);
         } while (packagesEnum.MoveNext());
@@ -270,7 +270,7 @@ internal partial class DocumentationWriter : IDisposable
             do
             {
                 var element = packagesEnum.Current as Package;
-                var name = ((IDualPackage)element).Name;
+                var name = element.Name;
                 EAModell.getUMLElements(element, applicationSchemaNamespaceKuerzel, allElements);
             } while (packagesEnum.MoveNext());
 
@@ -328,7 +328,7 @@ internal partial class DocumentationWriter : IDisposable
         while (packagesEnum.MoveNext())
         {
             cPackage = packagesEnum.Current as Package;
-            var name = ((IDualPackage)cPackage).Name;
+            var name = cPackage.Name;
             cXmlPath = m_Configuration.getDocumentationXmlFolder() + generatePackageFilename(cPackage, ".xml");
             cHtmlPath = m_Configuration.getDocumentationHtmlFolder() + generatePackageFilename(cPackage, ".html");
             try
@@ -667,7 +667,7 @@ internal partial class DocumentationWriter : IDisposable
         bool isADEClass = (elementType == ELEMENT_TYPE.ET_CLASS);
         id = generateElementId(pElement);
         name = generateElementName(pElement);
-        notes = modifyDocumentation(((IDualElement)pElement).Notes);
+        notes = modifyDocumentation(pElement.Notes);
         elementType = EAModell.getElementTypeNew(pElement);
         melDungsText = "Element " + name;
         m_ListBoxAusgaben.Items.Add(melDungsText);
@@ -690,7 +690,7 @@ internal partial class DocumentationWriter : IDisposable
             m_writer.WriteEndElement();
         }
         m_writer.WriteStartElement("abstract");
-        abstractValue = ((IDualElement)pElement).Abstract;
+        abstractValue = pElement.Abstract;
         // The repository reports Abstract as the string "1" or "0". Anything other than "1" counts
         // as not abstract.
         if (abstractValue.CompareTo("1") == 0)
@@ -744,9 +744,9 @@ internal partial class DocumentationWriter : IDisposable
 
         // The Count property is read on every iteration, and GetAt takes a short, so more than
         // 32767 base classes would overflow the index.
-        for (int i = 0; i < ((IDualCollection)((IDualElement)pElement).BaseClasses).Count; i++)
+        for (int i = 0; i < pElement.BaseClasses.Count; i++)
         {
-            Element baseElement = ((IDualCollection)((IDualElement)pElement).BaseClasses).GetAt((short)i) as Element;
+            Element baseElement = pElement.BaseClasses.GetAt((short)i) as Element;
             m_writer.WriteStartElement("supertype");
             name = generateElementName(baseElement);
             m_writer.WriteStartElement("supertypeName");
@@ -936,15 +936,15 @@ internal partial class DocumentationWriter : IDisposable
 
     // Notes are read twice from the package. The empty check uses the raw notes before they are
     // changed for output.
-    if (((IDualPackage)pPackage).Notes.CompareTo("") != 0)
+    if (pPackage.Notes.CompareTo("") != 0)
     {
-        packageDescription = modifyDocumentation(((IDualPackage)pPackage).Notes);
+        packageDescription = modifyDocumentation(pPackage.Notes);
         m_writer.WriteStartElement("description");
         m_writer.WriteString(packageDescription);
         m_writer.WriteEndElement();
     }
 
-    cStereotype = ((IDualPackage)pPackage).Element.Stereotype;
+    cStereotype = pPackage.Element.Stereotype;
     if (cStereotype.CompareTo("") != 0)
     {
         m_writer.WriteStartElement("stereotype");
@@ -1144,7 +1144,7 @@ internal partial class DocumentationWriter : IDisposable
 
             id = generateAttributeId(pElement, pAttribute);
             name = generateAttributeName(pElement, pAttribute, elementName);
-            notes = modifyDocumentation(((IDualAttribute)pAttribute).Notes);
+            notes = modifyDocumentation(pAttribute.Notes);
             m_writer.WriteStartElement("id");
             m_writer.WriteString(id);
             m_writer.WriteEndElement();
@@ -1171,14 +1171,14 @@ internal partial class DocumentationWriter : IDisposable
             m_writer.WriteEndElement();
 
             // überprüft, ob es für das Attribut eine Klasse gibt. Wenn ja, dann bestimmt er deren Typ, falls nein wird ET_NOTSPECIFIED verwendet
-            dbInsert = ((IDualAttribute)pAttribute).ClassifierID;
+            dbInsert = pAttribute.ClassifierID;
             // The attribute's type is looked up first by classifier id and then by type name. When
             // neither finds an element, the type is ET_NOTSPECIFIED and no stereotype, link or
             // value list is written.
             Element pAttributeElement = m_EAModell.getUMLElementFromAttributId(pElement, dbInsert);
             if (pAttributeElement == null)
             {
-                pAttributeElement = m_EAModell.getUMLElementFromAttributTyp(pElement, ((IDualAttribute)pAttribute).Type);
+                pAttributeElement = m_EAModell.getUMLElementFromAttributTyp(pElement, pAttribute.Type);
                 if (pAttributeElement != null)
                     typeElement = EAModell.getElementTypeNew(pAttributeElement);
                 else
@@ -1188,7 +1188,7 @@ internal partial class DocumentationWriter : IDisposable
                 typeElement = EAModell.getElementTypeNew(pAttributeElement);
 
             // Kardinalität
-            string lowerBound = ((IDualAttribute)pAttribute).LowerBound;
+            string lowerBound = pAttribute.LowerBound;
             // A lower bound of 0 becomes 1 when the profile makes the attribute mandatory, and an
             // empty bound counts as 1. Example: lower "0", upper "*" gives "0..*"; the same
             // attribute mandatory in the profile gives "1..*". Equal bounds give a single number,
@@ -1200,7 +1200,7 @@ internal partial class DocumentationWriter : IDisposable
             }
             if (lowerBound.CompareTo("") == 0)
                 lowerBound = "1";
-            string upperBound = ((IDualAttribute)pAttribute).UpperBound;
+            string upperBound = pAttribute.UpperBound;
             if (upperBound.CompareTo("") == 0)
                 upperBound = "1";
             if (lowerBound.CompareTo(upperBound) == 0)
@@ -1213,7 +1213,7 @@ internal partial class DocumentationWriter : IDisposable
 
             m_writer.WriteStartElement("propertyType");
             m_writer.WriteStartElement("propertyTypeName");
-            m_writer.WriteString(((IDualAttribute)pAttribute).Type);
+            m_writer.WriteString(pAttribute.Type);
             m_writer.WriteEndElement();
             if (pAttributeElement != null)
             {
@@ -1247,8 +1247,8 @@ internal partial class DocumentationWriter : IDisposable
                 m_writer.WriteEndElement();
             }
             // Only the two spellings "voidable" and "Voidable" are recognised.
-            if (((IDualAttribute)pAttribute).Stereotype.CompareTo("voidable") == 0 ||
-                ((IDualAttribute)pAttribute).Stereotype.CompareTo("Voidable") == 0)
+            if (pAttribute.Stereotype.CompareTo("voidable") == 0 ||
+                pAttribute.Stereotype.CompareTo("Voidable") == 0)
             {
                 m_writer.WriteStartElement("voidable");
                 m_writer.WriteString("true");
@@ -1259,8 +1259,8 @@ internal partial class DocumentationWriter : IDisposable
                 if (typeElement == ELEMENT_TYPE.ET_CODELIST || typeElement == ELEMENT_TYPE.ET_ENUMERATION)
                 {
                     // A code list or enumeration named Boolean gets no value list.
-                    if (((IDualElement)pAttributeElement).Name.CompareTo("Boolean") != 0)
-                        writeEnumeration(((IDualElement)pElement).Name, ((IDualAttribute)pAttribute).Name, pAttributeElement);
+                    if (pAttributeElement.Name.CompareTo("Boolean") != 0)
+                        writeEnumeration(pElement.Name, pAttribute.Name, pAttributeElement);
                 }
             m_writer.WriteEndElement();
         }
@@ -1287,32 +1287,32 @@ internal partial class DocumentationWriter : IDisposable
 
             m_writer.WriteStartElement("property");
             // dbGetID is assigned but never read.
-            dbGetID = ((IDualConnector)pConnector).ClientID;
-            dbGetID = ((IDualConnector)pConnector).SupplierID;
-            if (((IDualConnector)pConnector).SupplierID == ((IDualConnector)pConnector).ClientID)
+            dbGetID = pConnector.ClientID;
+            dbGetID = pConnector.SupplierID;
+            if (pConnector.SupplierID == pConnector.ClientID)
             {
                 pEnd = pElement;
-                if (((IDualConnectorEnd)((IDualConnector)pConnector).SupplierEnd).Role.CompareTo("") != 0)
-                    pEnend = ((IDualConnector)pConnector).SupplierEnd;
+                if (pConnector.SupplierEnd.Role.CompareTo("") != 0)
+                    pEnend = pConnector.SupplierEnd;
                 else
-                    pEnend = ((IDualConnector)pConnector).ClientEnd;
+                    pEnend = pConnector.ClientEnd;
             }
-            else if (((IDualConnector)pConnector).SupplierID != ((IDualElement)pElement).ElementID)
+            else if (pConnector.SupplierID != pElement.ElementID)
             {
-                pEnend = ((IDualConnector)pConnector).SupplierEnd;
-                pEnd = ((IDualRepository)m_Repository).GetElementByID(((IDualConnector)pConnector).SupplierID);
+                pEnend = pConnector.SupplierEnd;
+                pEnd = m_Repository.GetElementByID(pConnector.SupplierID);
             }
             else
             {
-                pEnend = ((IDualConnector)pConnector).ClientEnd;
-                pEnd = ((IDualRepository)m_Repository).GetElementByID(((IDualConnector)pConnector).ClientID);
+                pEnend = pConnector.ClientEnd;
+                pEnd = m_Repository.GetElementByID(pConnector.ClientID);
             }
             ELEMENT_TYPE lType = EAModell.getElementTypeNew(pEnd);
             bool lValueType = (lType == ELEMENT_TYPE.ET_CODELIST || lType == ELEMENT_TYPE.ET_ENUMERATION);
 
             string cBound;
-            string typeName = ((IDualElement)pEnd).Name;
-            string typeType = ((IDualElement)pEnd).Type;
+            string typeName = pEnd.Name;
+            string typeType = pEnd.Type;
 
             string id;
             string name;
@@ -1336,9 +1336,9 @@ internal partial class DocumentationWriter : IDisposable
             m_writer.WriteStartElement("name");
             m_writer.WriteString(name);
             m_writer.WriteEndElement();
-            if (((IDualConnectorEnd)pEnend).RoleNote.CompareTo("") != 0)
+            if (pEnend.RoleNote.CompareTo("") != 0)
             {
-                roleNote = modifyDocumentation(((IDualConnectorEnd)pEnend).RoleNote);
+                roleNote = modifyDocumentation(pEnend.RoleNote);
                 m_writer.WriteStartElement("description");
                 m_writer.WriteString(roleNote);
                 m_writer.WriteEndElement();
@@ -1361,7 +1361,7 @@ internal partial class DocumentationWriter : IDisposable
             // Bounds come from the cardinality string of the end. "unbounded" becomes "*", and a
             // cardinality of just "*" becomes "0..*". The profile and empty-value rules are the
             // same as for attributes.
-            string lowerBound = EAModell.getLowerBound(((IDualConnectorEnd)pEnend).Cardinality) ?? "";
+            string lowerBound = EAModell.getLowerBound(pEnend.Cardinality) ?? "";
             if (lowerBound.CompareTo("0") == 0)
             {
                 if (EAModell.mandatoryInProfile(m_Profile, pEnend) == true)
@@ -1369,7 +1369,7 @@ internal partial class DocumentationWriter : IDisposable
             }
             if (lowerBound.CompareTo("") == 0)
                 lowerBound = "1";
-            string upperBound = EAModell.getUpperBound(((IDualConnectorEnd)pEnend).Cardinality);
+            string upperBound = EAModell.getUpperBound(pEnend.Cardinality);
             // A single value such as "*" or "2" is both bounds.
             if (upperBound == null)
                 upperBound = lowerBound;
@@ -1391,7 +1391,7 @@ internal partial class DocumentationWriter : IDisposable
 
             m_writer.WriteStartElement("propertyType");
             m_writer.WriteStartElement("propertyTypeName");
-            m_writer.WriteString(((IDualElement)pEnd).Name);
+            m_writer.WriteString(pEnd.Name);
             m_writer.WriteEndElement();
             // Unlike attributes, every non-value association target gets a link, without checking
             // that it belongs to the application schema.
@@ -1402,8 +1402,8 @@ internal partial class DocumentationWriter : IDisposable
                 case ELEMENT_TYPE.ET_ENUMERATION:
                     break;
                 default:
-                    typeName = ((IDualElement)pEnd).Name;
-                    typeType = ((IDualElement)pEnd).Type;
+                    typeName = pEnd.Name;
+                    typeType = pEnd.Type;
 
                     m_writer.WriteStartElement("propertyTypeFile");
                     if (m_DocumentationType == DocumentationType.EINZELN)
@@ -1428,8 +1428,8 @@ internal partial class DocumentationWriter : IDisposable
                 m_writer.WriteString(EAModell.getElementTypeAsString(lType));
                 m_writer.WriteEndElement();
             }
-            if (((IDualConnectorEnd)pEnend).Stereotype.CompareTo("voidable") == 0 ||
-                ((IDualConnectorEnd)pEnend).Stereotype.CompareTo("Voidable") == 0)
+            if (pEnend.Stereotype.CompareTo("voidable") == 0 ||
+                pEnend.Stereotype.CompareTo("Voidable") == 0)
             {
                 m_writer.WriteStartElement("voidable");
                 m_writer.WriteString("true");
@@ -1440,7 +1440,7 @@ internal partial class DocumentationWriter : IDisposable
             // inside property, and the final WriteEndElement closes property.
             m_writer.WriteEndElement();
             if (lType == ELEMENT_TYPE.ET_CODELIST || lType == ELEMENT_TYPE.ET_ENUMERATION)
-                writeEnumeration(((IDualElement)pElement).Name, ((IDualConnectorEnd)pEnend).Role, pEnd);
+                writeEnumeration(pElement.Name, pEnend.Role, pEnd);
             m_writer.WriteEndElement();
         }
     }
@@ -1455,9 +1455,9 @@ internal partial class DocumentationWriter : IDisposable
       Element pEnumeration)
     {
         m_writer.WriteStartElement("enumeration");
-        for (int i = 0; i < ((IDualCollection)((IDualElement)pEnumeration).Attributes).Count; i++)
+        for (int i = 0; i < pEnumeration.Attributes.Count; i++)
         {
-            Attribute pAttribute = ((IDualCollection)((IDualElement)pEnumeration).Attributes).GetAt((short)i) as Attribute;
+            Attribute pAttribute = pEnumeration.Attributes.GetAt((short)i) as Attribute;
             if (EAModell.includedInProfile(m_Profile, pAttribute))
             {
                 m_writer.WriteStartElement("enumerationItem");
@@ -1465,12 +1465,12 @@ internal partial class DocumentationWriter : IDisposable
                 string name;
                 string notes;
 
-                if (((IDualAttribute)pAttribute).Default.CompareTo("") == 0)
-                    id = ((IDualAttribute)pAttribute).Name;
+                if (pAttribute.Default.CompareTo("") == 0)
+                    id = pAttribute.Name;
                 else
-                    id = ((IDualAttribute)pAttribute).Default;
-                name = ((IDualAttribute)pAttribute).Name;
-                notes = modifyDocumentation(((IDualAttribute)pAttribute).Notes);
+                    id = pAttribute.Default;
+                name = pAttribute.Name;
+                notes = modifyDocumentation(pAttribute.Notes);
                 m_writer.WriteStartElement("id");
                 m_writer.WriteString(id);
                 m_writer.WriteEndElement();
@@ -1493,21 +1493,21 @@ internal partial class DocumentationWriter : IDisposable
     {
         return "Objektartenkatalog_" +
           m_EAModell.getNamespaceKuerzel(m_ApplicationSchema)
-          + "_" + ((IDualPackage)m_ApplicationSchema).Name + ".html";
+          + "_" + m_ApplicationSchema.Name + ".html";
     }
 
     protected string generateFeatureListFilename(string extension)
     {
         return "FeatureList_" +
           m_EAModell.getNamespaceKuerzel(m_ApplicationSchema)
-          + "_" + ((IDualPackage)m_ApplicationSchema).Name + extension;
+          + "_" + m_ApplicationSchema.Name + extension;
     }
 
     protected string generateHeaderFilename()
     {
         return "Header_" +
           m_EAModell.getNamespaceKuerzel(m_ApplicationSchema)
-          + "_" + ((IDualPackage)m_ApplicationSchema).Name + ".html";
+          + "_" + m_ApplicationSchema.Name + ".html";
     }
 
     /// <summary>
@@ -1519,13 +1519,13 @@ internal partial class DocumentationWriter : IDisposable
     {
         return "Package_" +
           m_EAModell.getNamespaceKuerzel(pPackage)
-          + "_" + ((IDualPackage)pPackage).Name + extension;
+          + "_" + pPackage.Name + extension;
     }
 
     protected string generatePackageId(Package pPackage)
     {
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pPackage);
-        return "Package_" + dbNAMESPACE + "_" + ((IDualPackage)pPackage).Name;
+        return "Package_" + dbNAMESPACE + "_" + pPackage.Name;
     }
 
     /// <summary>
@@ -1535,10 +1535,10 @@ internal partial class DocumentationWriter : IDisposable
     protected string generatePackageName(Package pPackage)
     {
         string packageName;
-        if (((IDualPackage)pPackage).Alias != null && ((IDualPackage)pPackage).Alias.CompareTo("") != 0)
-            packageName = ((IDualPackage)pPackage).Alias;
+        if (pPackage.Alias != null && pPackage.Alias.CompareTo("") != 0)
+            packageName = pPackage.Alias;
         else
-            packageName = ((IDualPackage)pPackage).Name;
+            packageName = pPackage.Name;
 
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pPackage);
         string name;
@@ -1557,22 +1557,22 @@ internal partial class DocumentationWriter : IDisposable
       string extension)
     {
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + ((IDualElement)pElement).Name + extension;
+        return dbNAMESPACE + "_" + pElement.Name + extension;
     }
 
     protected string generateElementId(Element pElement)
     {
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + ((IDualElement)pElement).Name;
+        return dbNAMESPACE + "_" + pElement.Name;
     }
 
     protected string generateElementName(Element pElement)
     {
         string elementName;
-        if (((IDualElement)pElement).Alias != null && ((IDualElement)pElement).Alias.CompareTo("") != 0)
-            elementName = ((IDualElement)pElement).Alias;
+        if (pElement.Alias != null && pElement.Alias.CompareTo("") != 0)
+            elementName = pElement.Alias;
         else
-            elementName = ((IDualElement)pElement).Name;
+            elementName = pElement.Name;
 
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
         string name;
@@ -1587,7 +1587,7 @@ internal partial class DocumentationWriter : IDisposable
       Attribute pAttribute)
     {
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + ((IDualElement)pElement).Name + "_" + ((IDualAttribute)pAttribute).Name;
+        return dbNAMESPACE + "_" + pElement.Name + "_" + pAttribute.Name;
     }
 
     /// <summary>
@@ -1599,10 +1599,10 @@ internal partial class DocumentationWriter : IDisposable
       Attribute pAttribute, string elementName)
     {
         string attributeName;
-        if (((IDualAttribute)pAttribute).Style != null && ((IDualAttribute)pAttribute).Style.CompareTo("") != 0)
-            attributeName = ((IDualAttribute)pAttribute).Style;
+        if (pAttribute.Style != null && pAttribute.Style.CompareTo("") != 0)
+            attributeName = pAttribute.Style;
         else
-            attributeName = ((IDualAttribute)pAttribute).Name;
+            attributeName = pAttribute.Name;
 
         string name;
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
@@ -1627,17 +1627,17 @@ internal partial class DocumentationWriter : IDisposable
       ConnectorEnd pConnectorEnd)
     {
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + ((IDualElement)pElement).Name + "_" + ((IDualConnectorEnd)pConnectorEnd).Role;
+        return dbNAMESPACE + "_" + pElement.Name + "_" + pConnectorEnd.Role;
     }
 
     protected string generateAssociationName(Element pElement, 
       ConnectorEnd pConnectorEnd, string elementName)
     {
         string associationName;
-        if (((IDualConnectorEnd)pConnectorEnd).Alias != null && ((IDualConnectorEnd)pConnectorEnd).Alias.CompareTo("") != 0)
-            associationName = ((IDualConnectorEnd)pConnectorEnd).Alias;
+        if (pConnectorEnd.Alias != null && pConnectorEnd.Alias.CompareTo("") != 0)
+            associationName = pConnectorEnd.Alias;
         else
-            associationName = ((IDualConnectorEnd)pConnectorEnd).Role;
+            associationName = pConnectorEnd.Role;
 
         string name;
         string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
@@ -1661,14 +1661,14 @@ internal partial class DocumentationWriter : IDisposable
     protected string generateDiagramName(Package pPackage, Diagram pDiagram)
     {
         return m_EAModell.getNamespaceKuerzel(pPackage) + "_" +
-          ((IDualDiagram)pDiagram).Name;
+          pDiagram.Name;
     }
 
     protected string generateDiagramFilename(Package pPackage, Diagram pDiagram,
       string extension)
     {
         return m_EAModell.getNamespaceKuerzel(pPackage) + "_" +
-          ((IDualPackage)pPackage).Name + "_" + ((IDualDiagram)pDiagram).Name + extension;
+          pPackage.Name + "_" + pDiagram.Name + extension;
     }
 
     protected void exportDiagramPng(Package pPackage, Diagram pDiagram)
@@ -1677,7 +1677,7 @@ internal partial class DocumentationWriter : IDisposable
         string diagXML;
         string pngName = m_Configuration.getDocumentationPngFolder() +
           generateDiagramFilename(pPackage, pDiagram, ".png");
-        diagXML = proj.GUIDtoXML(((IDualDiagram)pDiagram).DiagramGUID);
+        diagXML = proj.GUIDtoXML(pDiagram.DiagramGUID);
         // The last argument selects the image type of the export: 1 for PNG here and 0 for EMF in
         // exportDiagramEmf.
         proj.PutDiagramImageToFile(diagXML, pngName, 1);
@@ -1689,7 +1689,7 @@ internal partial class DocumentationWriter : IDisposable
         string diagXML;
         string emfName = m_Configuration.getDocumentationEmfFolder() +
           generateDiagramFilename(pPackage, pDiagram, ".emf");
-        diagXML = proj.GUIDtoXML(((IDualDiagram)pDiagram).DiagramGUID);
+        diagXML = proj.GUIDtoXML(pDiagram.DiagramGUID);
         proj.PutDiagramImageToFile(diagXML, emfName, 0);
     }
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace EA
 {
-	public class Collection : IDualCollection, IEnumerable
+	public class Collection : IEnumerable
 	{
 		private readonly Repository m_Repository;
 		private readonly Func<IList> m_Items;

@@ -49,7 +49,7 @@ namespace EA
 		}
 	}
 
-	public class Package : ModelObject, IDualPackage
+	public class Package : ModelObject
 	{
 		internal readonly List<Package> m_Packages = new List<Package>();
 		internal readonly List<Element> m_Elements = new List<Element>();
@@ -94,7 +94,7 @@ namespace EA
 		}
 	}
 
-	public class Element : ModelObject, IDualElement
+	public class Element : ModelObject
 	{
 		internal readonly Package m_Package;
 		internal readonly List<Attribute> m_Attributes = new List<Attribute>();
@@ -166,7 +166,7 @@ namespace EA
 		}
 	}
 
-	public class Attribute : ModelObject, IDualAttribute
+	public class Attribute : ModelObject
 	{
 		internal readonly List<AttributeConstraint> m_Constraints = new List<AttributeConstraint>();
 		internal readonly List<AttributeTag> m_TaggedValues = new List<AttributeTag>();
@@ -278,7 +278,7 @@ namespace EA
 		public string ElementGUID { get; set; } = "";
 	}
 
-	public class Connector : ModelObject, IDualConnector
+	public class Connector : ModelObject
 	{
 		internal Package m_Package;
 
@@ -314,7 +314,7 @@ namespace EA
 		}
 	}
 
-	public class ConnectorEnd : ModelObject, IDualConnectorEnd
+	public class ConnectorEnd : ModelObject
 	{
 		internal readonly List<RoleTag> m_TaggedValues = new List<RoleTag>();
 
@@ -355,7 +355,7 @@ namespace EA
 		}
 	}
 
-	public class Diagram : ModelObject, IDualDiagram
+	public class Diagram : ModelObject
 	{
 		internal Diagram(Repository repository) : base(repository)
 		{

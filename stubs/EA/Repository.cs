@@ -10,7 +10,7 @@ using System.Xml;
 
 namespace EA
 {
-	public class Repository : IDualRepository
+	public class Repository
 	{
 		private string m_Path;
 		private Package m_Root;
