@@ -99,8 +99,6 @@ internal partial class DocumentationWriter : IDisposable
         do
         {
             var element = packagesEnum.Current as Package;
-            // name is unused. It only makes the package name visible when debugging.
-            var name = element.Name;
             if (EAModell.getTaggedValue(element, "gmlMixin").CompareTo("true") != 0)
                 EAModell.getUMLElements(element, applicationSchemaNamespaceKuerzel, allTypeElements);
         } while (packagesEnum.MoveNext());
@@ -142,7 +140,6 @@ internal partial class DocumentationWriter : IDisposable
         do
         {
             var element = packagesEnum.Current as Package;
-            var name = element.Name;
             if (EAModell.includedInProfile(m_Profile, element))
                 writePackage(element, 0);
         } while (packagesEnum.MoveNext());
@@ -170,9 +167,8 @@ internal partial class DocumentationWriter : IDisposable
             EAModell.getUMLElements(element, applicationSchemaNamespaceKuerzel, allElements);
         } while (packagesEnum.MoveNext());
 
-        XmlTextWriter tw = new XmlTextWriter(
+        m_writer = new XmlTextWriter(
           (m_Configuration.getDocumentationXmlFolder()) + generateFeatureListFilename(".xml"), System.Text.Encoding.UTF8);
-        m_writer = tw;
         m_writer.Formatting = Formatting.Indented;
         m_writer.Indentation = 2;
         m_writer.IndentChar = ' ';
@@ -227,9 +223,8 @@ internal partial class DocumentationWriter : IDisposable
     /// </summary>
     public void writeFeatureCatalogue()
     {
-        XmlTextWriter tw = new XmlTextWriter(
+        m_writer = new XmlTextWriter(
         (m_Configuration.getDocumentationXmlFolder()) + "FeatureCatalogue.xml", System.Text.Encoding.UTF8);
-        m_writer = tw;
         m_writer.Formatting = Formatting.Indented;
         m_writer.Indentation = 2;
         m_writer.IndentChar = ' ';
@@ -270,7 +265,6 @@ internal partial class DocumentationWriter : IDisposable
             do
             {
                 var element = packagesEnum.Current as Package;
-                var name = element.Name;
                 EAModell.getUMLElements(element, applicationSchemaNamespaceKuerzel, allElements);
             } while (packagesEnum.MoveNext());
 
@@ -328,7 +322,6 @@ internal partial class DocumentationWriter : IDisposable
         while (packagesEnum.MoveNext())
         {
             cPackage = packagesEnum.Current as Package;
-            var name = cPackage.Name;
             cXmlPath = m_Configuration.getDocumentationXmlFolder() + generatePackageFilename(cPackage, ".xml");
             cHtmlPath = m_Configuration.getDocumentationHtmlFolder() + generatePackageFilename(cPackage, ".html");
             try
@@ -398,7 +391,6 @@ internal partial class DocumentationWriter : IDisposable
     /// </summary>
     public void writeFrameset(string sprache)
     {
-        int i;
         System.IO.StreamWriter htmlDatei;
         string frameString;
         string bildDatei;
@@ -547,7 +539,6 @@ internal partial class DocumentationWriter : IDisposable
         ArrayList allPackages = new ArrayList();
         SortedList allMembers = new SortedList();
         string name;
-        string cKuerzel;
         string cText;
         string lsId;
         int lLevel;
@@ -647,17 +638,12 @@ internal partial class DocumentationWriter : IDisposable
         string name;
         string notes;
         string melDungsText;
-        string stereotypeString;
         string abstractValue;
-        string roleNote;
-        string cardinalityTypenName;
-        string cardinalityTypeFileName;
 
         if (m_DocumentationType == DocumentationType.EINZELN)
         {
-            XmlTextWriter tw = new XmlTextWriter(
+            m_writer = new XmlTextWriter(
                 (m_Configuration.getDocumentationXmlFolder()) + generateElementFilename(pElement, ".xml"), System.Text.Encoding.UTF8);
-            m_writer = tw;
             m_writer.Formatting = Formatting.Indented;
             m_writer.Indentation = 2;
             m_writer.IndentChar = ' ';
@@ -879,7 +865,6 @@ internal partial class DocumentationWriter : IDisposable
     string superPackageText;
     ELEMENT_TYPE typeElement;
     int nMembers;
-    string superPackageType;
     string typeNamespace;
     string typeXsd;
     string typeDocVersion;
@@ -889,7 +874,6 @@ internal partial class DocumentationWriter : IDisposable
     string dName;
     string packageFile;
 
-    XmlTextWriter diagTW;
     ArrayList allPackages = new ArrayList();
     ArrayList allDiagrams = new ArrayList();
     SortedList allMembers = new SortedList();
@@ -908,9 +892,8 @@ internal partial class DocumentationWriter : IDisposable
 
     if (m_DocumentationType == DocumentationType.EINZELN)
     {
-        XmlTextWriter pTW = new XmlTextWriter(
+        m_writer = new XmlTextWriter(
             (m_Configuration.getDocumentationXmlFolder()) + generatePackageFilename(pPackage, ".xml"), System.Text.Encoding.UTF8);
-        m_writer = pTW;
         m_writer.Formatting = Formatting.Indented;
         m_writer.Indentation = 2;
         m_writer.IndentChar = ' ';
@@ -1122,24 +1105,15 @@ internal partial class DocumentationWriter : IDisposable
       bool isSuperclassProperty,
       string elementName)
     {
-        bool j = true;
-
         if (EAModell.includedInProfile(m_Profile, pAttribute))
         {
             m_writer.WriteStartElement("property");
             string id;
             string name;
-            string bound;
             string cCardinality;
-            string lowerBoundValue;
-            string upperBoundValue;
-            object defaultValue;
             string notes;
             ELEMENT_TYPE typeElement;
-            int dbInsert;
-            string cTTypePackageID;
-            int cTTypeIndex;
-            string cTTypeStereotype;
+            int classifierID;
             string cText;
 
             id = generateAttributeId(pElement, pAttribute);
@@ -1158,7 +1132,7 @@ internal partial class DocumentationWriter : IDisposable
                 m_writer.WriteEndElement();
             }
             m_writer.WriteStartElement("inheritedProperty");
-            if (isSuperclassProperty == j)
+            if (isSuperclassProperty)
                 m_writer.WriteString("true");
             else
                 m_writer.WriteString("false");
@@ -1171,11 +1145,11 @@ internal partial class DocumentationWriter : IDisposable
             m_writer.WriteEndElement();
 
             // überprüft, ob es für das Attribut eine Klasse gibt. Wenn ja, dann bestimmt er deren Typ, falls nein wird ET_NOTSPECIFIED verwendet
-            dbInsert = pAttribute.ClassifierID;
+            classifierID = pAttribute.ClassifierID;
             // The attribute's type is looked up first by classifier id and then by type name. When
             // neither finds an element, the type is ET_NOTSPECIFIED and no stereotype, link or
             // value list is written.
-            Element pAttributeElement = m_EAModell.getUMLElementFromAttributId(pElement, dbInsert);
+            Element pAttributeElement = m_EAModell.getUMLElementFromAttributId(pElement, classifierID);
             if (pAttributeElement == null)
             {
                 pAttributeElement = m_EAModell.getUMLElementFromAttributTyp(pElement, pAttribute.Type);
@@ -1277,74 +1251,56 @@ internal partial class DocumentationWriter : IDisposable
       bool isSuperclassProperty,
       string elementName)
     {
-        bool j = true;
-
         if (EAModell.includedInProfile(m_Profile, pElement, pConnector))
         {
-            int dbGetID;
             Element pEnd;
-            ConnectorEnd pEnend;
+            ConnectorEnd pConnectorEnd;
 
             m_writer.WriteStartElement("property");
-            // dbGetID is assigned but never read.
-            dbGetID = pConnector.ClientID;
-            dbGetID = pConnector.SupplierID;
             if (pConnector.SupplierID == pConnector.ClientID)
             {
                 pEnd = pElement;
                 if (pConnector.SupplierEnd.Role.CompareTo("") != 0)
-                    pEnend = pConnector.SupplierEnd;
+                    pConnectorEnd = pConnector.SupplierEnd;
                 else
-                    pEnend = pConnector.ClientEnd;
+                    pConnectorEnd = pConnector.ClientEnd;
             }
             else if (pConnector.SupplierID != pElement.ElementID)
             {
-                pEnend = pConnector.SupplierEnd;
+                pConnectorEnd = pConnector.SupplierEnd;
                 pEnd = m_Repository.GetElementByID(pConnector.SupplierID);
             }
             else
             {
-                pEnend = pConnector.ClientEnd;
+                pConnectorEnd = pConnector.ClientEnd;
                 pEnd = m_Repository.GetElementByID(pConnector.ClientID);
             }
             ELEMENT_TYPE lType = EAModell.getElementTypeNew(pEnd);
-            bool lValueType = (lType == ELEMENT_TYPE.ET_CODELIST || lType == ELEMENT_TYPE.ET_ENUMERATION);
 
-            string cBound;
-            string typeName = pEnd.Name;
-            string typeType = pEnd.Type;
 
             string id;
             string name;
             string cCardinality;
-            string lowerBoundValue;
-            string upperBoundValue;
-            object defaultValue;
-            string notes;
             string roleNote;
-            int dbInsert;
-            string cTTypePackageID;
-            int cTTypeIndex;
-            string cTTypeStereotype;
             string cText;
 
-            id = generateAssociationId(pElement, pEnend);
-            name = generateAssociationName(pElement, pEnend, elementName);
+            id = generateAssociationId(pElement, pConnectorEnd);
+            name = generateAssociationName(pElement, pConnectorEnd, elementName);
             m_writer.WriteStartElement("id");
             m_writer.WriteString(id);
             m_writer.WriteEndElement();
             m_writer.WriteStartElement("name");
             m_writer.WriteString(name);
             m_writer.WriteEndElement();
-            if (pEnend.RoleNote.CompareTo("") != 0)
+            if (pConnectorEnd.RoleNote.CompareTo("") != 0)
             {
-                roleNote = modifyDocumentation(pEnend.RoleNote);
+                roleNote = modifyDocumentation(pConnectorEnd.RoleNote);
                 m_writer.WriteStartElement("description");
                 m_writer.WriteString(roleNote);
                 m_writer.WriteEndElement();
             }
             m_writer.WriteStartElement("inheritedProperty");
-            if (isSuperclassProperty == j)
+            if (isSuperclassProperty)
                 m_writer.WriteString("true");
             else
                 m_writer.WriteString("false");
@@ -1361,15 +1317,15 @@ internal partial class DocumentationWriter : IDisposable
             // Bounds come from the cardinality string of the end. "unbounded" becomes "*", and a
             // cardinality of just "*" becomes "0..*". The profile and empty-value rules are the
             // same as for attributes.
-            string lowerBound = EAModell.getLowerBound(pEnend.Cardinality) ?? "";
+            string lowerBound = EAModell.getLowerBound(pConnectorEnd.Cardinality) ?? "";
             if (lowerBound.CompareTo("0") == 0)
             {
-                if (EAModell.mandatoryInProfile(m_Profile, pEnend) == true)
+                if (EAModell.mandatoryInProfile(m_Profile, pConnectorEnd) == true)
                     lowerBound = "1";
             }
             if (lowerBound.CompareTo("") == 0)
                 lowerBound = "1";
-            string upperBound = EAModell.getUpperBound(pEnend.Cardinality);
+            string upperBound = EAModell.getUpperBound(pConnectorEnd.Cardinality);
             // A single value such as "*" or "2" is both bounds.
             if (upperBound == null)
                 upperBound = lowerBound;
@@ -1402,8 +1358,6 @@ internal partial class DocumentationWriter : IDisposable
                 case ELEMENT_TYPE.ET_ENUMERATION:
                     break;
                 default:
-                    typeName = pEnd.Name;
-                    typeType = pEnd.Type;
 
                     m_writer.WriteStartElement("propertyTypeFile");
                     if (m_DocumentationType == DocumentationType.EINZELN)
@@ -1428,8 +1382,8 @@ internal partial class DocumentationWriter : IDisposable
                 m_writer.WriteString(EAModell.getElementTypeAsString(lType));
                 m_writer.WriteEndElement();
             }
-            if (pEnend.Stereotype.CompareTo("voidable") == 0 ||
-                pEnend.Stereotype.CompareTo("Voidable") == 0)
+            if (pConnectorEnd.Stereotype.CompareTo("voidable") == 0 ||
+                pConnectorEnd.Stereotype.CompareTo("Voidable") == 0)
             {
                 m_writer.WriteStartElement("voidable");
                 m_writer.WriteString("true");
@@ -1440,7 +1394,7 @@ internal partial class DocumentationWriter : IDisposable
             // inside property, and the final WriteEndElement closes property.
             m_writer.WriteEndElement();
             if (lType == ELEMENT_TYPE.ET_CODELIST || lType == ELEMENT_TYPE.ET_ENUMERATION)
-                writeEnumeration(pElement.Name, pEnend.Role, pEnd);
+                writeEnumeration(pElement.Name, pConnectorEnd.Role, pEnd);
             m_writer.WriteEndElement();
         }
     }
@@ -1524,8 +1478,8 @@ internal partial class DocumentationWriter : IDisposable
 
     protected string generatePackageId(Package pPackage)
     {
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pPackage);
-        return "Package_" + dbNAMESPACE + "_" + pPackage.Name;
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pPackage);
+        return "Package_" + namespaceKuerzel + "_" + pPackage.Name;
     }
 
     /// <summary>
@@ -1540,12 +1494,12 @@ internal partial class DocumentationWriter : IDisposable
         else
             packageName = pPackage.Name;
 
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pPackage);
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pPackage);
         string name;
-        if (dbNAMESPACE == null)
+        if (namespaceKuerzel == null)
             name = packageName;
         else
-            name = dbNAMESPACE + ":" + packageName;
+            name = namespaceKuerzel + ":" + packageName;
         return name;
     }
 
@@ -1556,14 +1510,14 @@ internal partial class DocumentationWriter : IDisposable
     protected string generateElementFilename(Element pElement,
       string extension)
     {
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + pElement.Name + extension;
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        return namespaceKuerzel + "_" + pElement.Name + extension;
     }
 
     protected string generateElementId(Element pElement)
     {
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + pElement.Name;
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        return namespaceKuerzel + "_" + pElement.Name;
     }
 
     protected string generateElementName(Element pElement)
@@ -1574,20 +1528,20 @@ internal partial class DocumentationWriter : IDisposable
         else
             elementName = pElement.Name;
 
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
         string name;
-        if (dbNAMESPACE == null)
+        if (namespaceKuerzel == null)
             name = elementName;
         else
-            name = dbNAMESPACE + ":" + elementName;
+            name = namespaceKuerzel + ":" + elementName;
         return name;
     }
 
     protected string generateAttributeId(Element pElement,
       Attribute pAttribute)
     {
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + pElement.Name + "_" + pAttribute.Name;
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        return namespaceKuerzel + "_" + pElement.Name + "_" + pAttribute.Name;
     }
 
     /// <summary>
@@ -1605,8 +1559,8 @@ internal partial class DocumentationWriter : IDisposable
             attributeName = pAttribute.Name;
 
         string name;
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        if (dbNAMESPACE == null)
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        if (namespaceKuerzel == null)
         {
             if (m_qualifizierterAttributName == true)
                 name = elementName + "." + attributeName;
@@ -1616,9 +1570,9 @@ internal partial class DocumentationWriter : IDisposable
         else
         {
             if (m_qualifizierterAttributName == true)
-                name = dbNAMESPACE + ":" + elementName + "." + attributeName;
+                name = namespaceKuerzel + ":" + elementName + "." + attributeName;
             else
-                name = dbNAMESPACE + ":" + attributeName;
+                name = namespaceKuerzel + ":" + attributeName;
         }
         return name;
     }
@@ -1626,8 +1580,8 @@ internal partial class DocumentationWriter : IDisposable
     protected string generateAssociationId(Element pElement, 
       ConnectorEnd pConnectorEnd)
     {
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        return dbNAMESPACE + "_" + pElement.Name + "_" + pConnectorEnd.Role;
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        return namespaceKuerzel + "_" + pElement.Name + "_" + pConnectorEnd.Role;
     }
 
     protected string generateAssociationName(Element pElement, 
@@ -1640,8 +1594,8 @@ internal partial class DocumentationWriter : IDisposable
             associationName = pConnectorEnd.Role;
 
         string name;
-        string dbNAMESPACE = m_EAModell.getNamespaceKuerzel(pElement);
-        if (dbNAMESPACE == null)
+        string namespaceKuerzel = m_EAModell.getNamespaceKuerzel(pElement);
+        if (namespaceKuerzel == null)
         {
             if (m_qualifizierterAttributName == true)
                 name = elementName + "." + associationName;
@@ -1651,9 +1605,9 @@ internal partial class DocumentationWriter : IDisposable
         else
         {
             if (m_qualifizierterAttributName == true)
-                name = dbNAMESPACE + ":" + elementName + "." + associationName;
+                name = namespaceKuerzel + ":" + elementName + "." + associationName;
             else
-                name = dbNAMESPACE + ":" + associationName;
+                name = namespaceKuerzel + ":" + associationName;
         }
         return name;
     }
