@@ -221,12 +221,10 @@ public class EAModell : IDisposable
 		// the list afterwards, so the non-mixin chain ends up at the front.
 		if (pElement.BaseClasses.Count > 1) // Mehrfachvererbung
 		{
-			String classNameE = pElement.Name;
 			getSuperclasses(pElement, pSuperclassList, true);
 			for (int i = 0; i < pElement.BaseClasses.Count; i++)
 			{
 				Element pSuperclass = pElement.BaseClasses.GetAt((short)i) as Element;
-				String classNameS = pSuperclass.Name;
 				if (getTaggedValue(pSuperclass, "gmlMixin").CompareTo("true") == 0)
 					getSuperclassesRecursive(pSuperclass, pSuperclassList);
 			}
@@ -237,7 +235,6 @@ public class EAModell : IDisposable
 		for (int i = 0; i < pElement.BaseClasses.Count; i++)
 		{
 			Element pSuperclass = pElement.BaseClasses.GetAt((short)i) as Element;
-			String classNameS = pSuperclass.Name;
 			if (getTaggedValue(pSuperclass, "gmlMixin").CompareTo("true") != 0)
 				getSuperclassesRecursive(pSuperclass, pSuperclassList);
 		}
@@ -356,8 +353,6 @@ public class EAModell : IDisposable
 			do
 			{
 				Element pElement = pPackage.Elements.GetAt((short)i) as Element;
-				string name = pElement.Name;
-				string type = pElement.Type;
 				string key = xmlns + ":" + pElement.Name;
 				if (pElement.Type.CompareTo("Class") == 0 || pElement.Type.CompareTo("Enumeration") == 0)
 					elementList.Add (key, pElement);
@@ -492,7 +487,6 @@ public class EAModell : IDisposable
 	/// <returns>none</returns>
 	public static void addConnectorToElement(Element pElement, Element pBaseClass, Connector pConnector)
 	{
-		string connectionName = pConnector.Name;
 		string connectionType = pConnector.Type;
 
 		int elementID2 = pElement.ElementID;
@@ -716,13 +710,13 @@ public class EAModell : IDisposable
 			// Deleting by the current index without adjusting it skips the connector that slides
 			// into that position. Refresh only runs after the loop.
 			short iDelete = (short)i;
-			Connector pThisConnector = pElement.Connectors.GetAt((short)iDelete) as Connector;
+			Connector pThisConnector = pElement.Connectors.GetAt(iDelete) as Connector;
 			if (pThisConnector.Type.CompareTo("Generalization") == 0)
 			{
 				int sourceID = pThisConnector.ClientID;
 				int targetID = pThisConnector.SupplierID;
 				if (pBaseClass.ElementID == sourceID || pBaseClass.ElementID == targetID)
-					pElement.Connectors.Delete((short)iDelete);
+					pElement.Connectors.Delete(iDelete);
 			}
 		}
 		pElement.Connectors.Refresh();
@@ -849,7 +843,6 @@ public class EAModell : IDisposable
 	/// <returns>Anzahl aller UML-Packages</returns>
 	public static int getReferingPackages(EA.Repository pRepository, Package pPackage, ArrayList packageList)
 	{
-		string packageName0 = pPackage.Name;
 		// A package without a backing Element makes this throw before any connector is read.
 		int packageID0 = pPackage.Element.ElementID;
 		int i = 0;
@@ -857,15 +850,11 @@ public class EAModell : IDisposable
 			do
 			{
 				Connector pConnector = pPackage.Connectors.GetAt((short)i) as Connector;
-				int targetID = pConnector.SupplierID;
 				Element pTargetElement = pRepository.GetElementByID(pConnector.SupplierID);
 				string targetName = pTargetElement.Name;
-				string targetNav = pConnector.SupplierEnd.IsNavigable ? "nav" : "!nav";
 
-				int sourceID = pConnector.ClientID;
 				Element pSourceElement = pRepository.GetElementByID(pConnector.ClientID);
 				string sourceName = pSourceElement.Name;
-				string sourceNav = pConnector.ClientEnd.IsNavigable ? "nav" : "!nav";
 				if (pConnector.Type.CompareTo("Dependency") == 0)
 				{
 					// Uses the end that is not this package's own element, but adds the supplier
@@ -896,7 +885,6 @@ public class EAModell : IDisposable
 	/// <returns>TaggedValue</returns>
 	public static string getTaggedValue(ConnectorEnd pConnectorEnd, string taggedValueName)
 	{
-		int n = pConnectorEnd.TaggedValues.Count;
 		int j = 0;
 		if (0 < pConnectorEnd.TaggedValues.Count)
 			do
@@ -936,7 +924,6 @@ public class EAModell : IDisposable
 			do
 			{
 				AttributeTag pAttTag = pAttribute.TaggedValues.GetAt((short)i) as AttributeTag;
-				string value = pAttTag.Value;
 				if (pAttTag.Name.CompareTo(taggedValueName) == 0)
 					return pAttTag.Value;
 				i++;
@@ -962,7 +949,6 @@ public class EAModell : IDisposable
 			do
 			{
 				TaggedValue pTaggedValue = pElement.TaggedValues.GetAt((short)i) as TaggedValue;
-				string value = pTaggedValue.Value;
 				if (pTaggedValue.Name.CompareTo(taggedValueName) == 0)
 					return pTaggedValue.Value;
 				i++;
@@ -993,15 +979,13 @@ public class EAModell : IDisposable
 			while (i < pPackage.Element.TaggedValues.Count)
 			{
 				TaggedValue pTaggedValue =  pPackage.Element.TaggedValues.GetAt((short)i) as TaggedValue;
-				string value = pTaggedValue.Value;
 				if (pTaggedValue.Name.CompareTo(taggedValueName) == 0)
 					return pTaggedValue.Value;
 				i++;
 			}
 		}
-		catch (System.Runtime.InteropServices.COMException e)
+		catch (System.Runtime.InteropServices.COMException)
 		{
-			string msg = e.Message;
 			return "";
 		}
 		return "";
@@ -1172,7 +1156,6 @@ public class EAModell : IDisposable
 			do
 			{
 				AttributeTag pAttTag = pAttribute.TaggedValues.GetAt((short)i) as AttributeTag;
-				string value = pAttTag.Name;
 				if (pAttTag.Name.CompareTo(taggedValueName) == 0)
 					n++;
 				i++;
@@ -1413,7 +1396,6 @@ public class EAModell : IDisposable
 					do
 					{
 						TaggedValue pTaggedValue =  pPackage.Element.TaggedValues.GetAt((short)i) as TaggedValue;
-						string value = pTaggedValue.Name;
 						if (taggedValueName.CompareTo(pTaggedValue.Name) == 0)
 						{
 							index = i;
@@ -1576,7 +1558,6 @@ public class EAModell : IDisposable
 	/// <returns></returns>
 	public static void setTaggedValue(Package pPackage, string name, string value)
 	{
-		string packageName = pPackage.Name;
 		// A package without a backing Element is silently left unchanged.
 		if (pPackage.Element != null)
 		{
@@ -1783,13 +1764,9 @@ public class EAModell : IDisposable
 		int sequenceNumber = 0;
 		ConnectorEnd pConnectorEnd;
 		String elementName = pElement.Name;
-		int   attributeListAnz = pElement.Attributes.Count;
-		int   connectorListAnz = pElement.Connectors.Count;
-		int elementID = pElement.ElementID;
 		for (int i = 0; i < pElement.Attributes.Count; i++)
 		{
 			Attribute pAttribute = pElement.Attributes.GetAt((short)i) as Attribute;
-			string attributName = pAttribute.Name;
 			// Attributes without a "sequenceNumber" tag get the last number plus 100. With tags
 			// 100 and 300 followed by an untagged attribute, the untagged one gets 400.
 			// Convert.ToInt32 throws on a value that is not numeric.
@@ -1814,7 +1791,6 @@ public class EAModell : IDisposable
 			{
 				string clientSideRoleName = pConnector.ClientEnd.Role;
 				int clientElementID = pConnector.ClientID;
-				string supplierSideRoleName = pConnector.SupplierEnd.Role;
 
 				// For a self-association the end that carries the client role name is used. For
 				// any other association the end on the far side from pElement is used.
@@ -1870,8 +1846,6 @@ public class EAModell : IDisposable
 	/// </returns>
 	public static int getElementAttributes(Element pElement, ArrayList attributeList)
 	{
-		string elementName = pElement.Name;
-		int   attributeListAnz = pElement.Attributes.Count;
 		for (int i = 0; i < pElement.Attributes.Count; i++)
 		{
 			Attribute pAttribute = pElement.Attributes.GetAt((short)i) as Attribute;
@@ -1895,10 +1869,6 @@ public class EAModell : IDisposable
 	public static int getElementConnectors(Element pElement, ArrayList attributeList)
 	{
 		Connector pConnector;
-		string elementName = pElement.Name;
-		int   attributeListAnz = pElement.Attributes.Count;
-		int   connectorListAnz = pElement.Connectors.Count;
-		int elementID = pElement.ElementID;
 		for (int i = 0; i < pElement.Connectors.Count; i++)
 		{
 			pConnector = pElement.Connectors.GetAt((short)i) as Connector;
@@ -1924,10 +1894,6 @@ public class EAModell : IDisposable
 	{
 		Connector pConnector;
 		ConnectorEnd pConnectorEnd;
-		string elementName = pElement.Name;
-		int   attributeListAnz = pElement.Attributes.Count;
-		int   connectorListAnz = pElement.Connectors.Count;
-		int elementID = pElement.ElementID;
 		for (int i = 0; i < pElement.Connectors.Count; i++)
 		{
 			pConnector = pElement.Connectors.GetAt((short)i) as Connector;
@@ -1935,7 +1901,6 @@ public class EAModell : IDisposable
 			{
 				string clientSideRoleName = pConnector.ClientEnd.Role;
 				int clientElementID = pConnector.ClientID;
-				string supplierSideRoleName = pConnector.SupplierEnd.Role;
 
 				// Picks the far end of the association in the same way as
 				// getElementAttributesAndRelations. Ends without a role name are still added here.
@@ -2026,8 +1991,6 @@ public class EAModell : IDisposable
 			do
 			{
 				TaggedValue pTaggedValue = pElement.TaggedValues.GetAt((short)i) as TaggedValue;
-				string name = pTaggedValue.Name;
-				string value = pTaggedValue.Value;
 				if (pTaggedValue.Name.CompareTo("excludedInProfile") == 0)
 					return checkProfileName(pTaggedValue.Value, profile);
 
@@ -2062,9 +2025,8 @@ public class EAModell : IDisposable
 				i++;
 			}
 		}
-		catch (System.Runtime.InteropServices.COMException e)
+		catch (System.Runtime.InteropServices.COMException)
 		{
-			string msg = e.Message;
 			return false;
 		}
 		return false;
@@ -2113,7 +2075,6 @@ public class EAModell : IDisposable
 			do
 			{
 				AttributeTag pAttTag = pAttribute.TaggedValues.GetAt((short)i) as AttributeTag;
-				string name = pAttTag.Name;
 				if (pAttTag.Name.CompareTo("mandatoryInProfile") == 0)
 					return checkProfileName(pAttTag.Value, profile);
 				i++;
@@ -2194,7 +2155,6 @@ public class EAModell : IDisposable
 	{
 		// Typvererbung Package PROPERTY_TYPE
 		string stereotypeString = pElement.StereotypeEx;
-		string elementType = pElement.Type;
 		if (pElement.Type.CompareTo("Class") != 0 && pElement.Type.CompareTo("Enumeration") != 0)
 			return ELEMENT_TYPE.UNKNOWN;
 		// StereotypeEx may hold several stereotypes separated by commas. The first one that
@@ -2346,9 +2306,7 @@ public class EAModell : IDisposable
 		if (profile != null && profile.CompareTo("") != 0)	// Profil und profile gesetzt  
 		{
 			int sourceID = pConnector.ClientID;
-			string sourceRole = pConnector.ClientEnd.Role;
 			int targetID = pConnector.SupplierID;
-			string targetRole = pConnector.SupplierEnd.Role;
 			ConnectorEnd pConnectorEnd;
 			// On a self-association the supplier end is preferred when it has a role name.
 			// Elsewhere the client end is preferred, so the two kinds of check can look at
@@ -2789,7 +2747,6 @@ public class EAModell : IDisposable
 	/// <returns></returns>
 	public static ConnectorEnd getReferencedEnd(Element pElement, Connector pConnector)
 	{
-		string name = pElement.Name;
 		ConnectorEnd pClientEnd = pConnector.ClientEnd;
 		string clientSideRoleName = pConnector.ClientEnd.Role;
 		int clientElementID = pConnector.ClientID;
@@ -2915,7 +2872,6 @@ public class EAModell : IDisposable
 			do
 			{
 				Element pElement = pPackage.Elements.GetAt((short)j) as Element;
-				string elementName = pElement.Name;
 				if (pElement.Type.CompareTo("Class") == 0 || pElement.Type.CompareTo("Enumeration") == 0)
 				{
 					string key = xmlns + ":" + pElement.Name;
@@ -2944,7 +2900,6 @@ public class EAModell : IDisposable
 			do
 			{
 				Package pChildPackage = pPackage.Packages.GetAt((short)i) as Package;
-				string name = pChildPackage.Name;
 				// Each child maps to its direct parent. The root package from Models(0) is never
 				// added as a child, so getSuperPackage returns null for it.
 				m_PackageNestingMap.Add(pChildPackage.PackageID, pPackage);
