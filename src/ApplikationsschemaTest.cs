@@ -169,7 +169,6 @@ public partial class ApplikationsschemaTest : IDisposable
 	protected void testElement(Element pElement,
 		string packageName)
 	{
-		string elementName = pElement.Name;
 		ELEMENT_TYPE elementType = EAModell.getElementTypeNew(pElement);
 		ArrayList listAttributes = new ArrayList();
 		EAModell.getElementAttributes(pElement, listAttributes);
@@ -191,7 +190,6 @@ public partial class ApplikationsschemaTest : IDisposable
 						this.testTaggedValuesISO(pElement, attribute, packageName);
 					foreach (Connector connector in listConnectors)
 					{
-						string connectorType = connector.Type;
 						// Only associations and aggregations are checked; generalisations and
 						// other connector types are ignored.
 						if (connector.Type.CompareTo("Association") == 0 || connector.Type.CompareTo("Aggregation") == 0)
@@ -231,7 +229,6 @@ public partial class ApplikationsschemaTest : IDisposable
 
 			foreach (Connector connector in listConnectors)
 			{
-				string connectorType = connector.Type;
 				if (connector.Type.CompareTo("Association") == 0 || connector.Type.CompareTo("Aggregation") == 0)
 				{
 					ConnectorEnd referencedCE = EAModell.getReferencedEnd(pElement, connector);
@@ -251,7 +248,6 @@ public partial class ApplikationsschemaTest : IDisposable
 				this.testAttribute(pElement, attribute, packageName);
 			foreach (Connector connector in listConnectors)
 			{
-				string connectorType = connector.Type;
 				if (connector.Type.CompareTo("Association") == 0 || connector.Type.CompareTo("Aggregation") == 0)
 					this.testConnector(pElement, connector, packageName);
 			}
@@ -264,7 +260,6 @@ public partial class ApplikationsschemaTest : IDisposable
 	/// </summary>
 	protected void testProfile()
 	{
-		DateTime t1 = System.DateTime.Now;
 		int n;
 		ArrayList listAttributes = new ArrayList();
 		ArrayList listConnectors = new ArrayList();
@@ -661,7 +656,6 @@ public partial class ApplikationsschemaTest : IDisposable
 		string clientRole = pConnector.ClientEnd.Role;
 		int clientId = pConnector.ClientID;
 		ConnectorEnd supplierCE = pConnector.SupplierEnd;
-		string supplierRole = pConnector.SupplierEnd.Role;
 		int supplierId = pConnector.SupplierID;
 		int elementId = pElement.ElementID;
 		// An association with no role name at either end cannot be navigated from anywhere, so it
@@ -1087,7 +1081,6 @@ public partial class ApplikationsschemaTest : IDisposable
 		// auf keine Property-Type-Entität beziehen
 		string taggedValueValue;
 		string elementName = pElement.Name;
-		ELEMENT_TYPE elementType = EAModell.getElementTypeNew(pElement);
 		int taggedValueAnz = EAModell.getTaggedValueAnz(pElement, taggedValueName);
 		if (taggedValueAnz == 0)
 		{
@@ -1238,7 +1231,6 @@ public partial class ApplikationsschemaTest : IDisposable
 			{
 				Element element = tempSortedList.GetByIndex(i) as Element;
 				string elementKey = tempSortedList.GetKey(i) as string;
-				string elementName = element.Name;
 				if (element != null)
 				{
 					if (EAModell.isExcludedInProfile(element, this.m_Profile) == true)
@@ -1309,8 +1301,6 @@ public partial class ApplikationsschemaTest : IDisposable
 				this.m_Profile) == true)
 		{
 			string packageName = this.m_EAModell.getPackage(pElement).Name;
-			string cardinality = pAttribute.LowerBound + ".." +
-								 pAttribute.UpperBound;
 			this.m_ProtokollWriter.WriteStartElement("CardinalityError");
 			this.m_ProtokollWriter.WriteAttributeString("description",
 				"ADE attributes cannot be made mandatory by a profile");
@@ -1372,8 +1362,6 @@ public partial class ApplikationsschemaTest : IDisposable
 		ConnectorEnd relatedSupplierCE;
 		Element relatedElement;
 		string relatedXmlTypeName;
-		int supplierId = pConnector.SupplierID;
-		int clientId = pConnector.ClientID;
 		string elementName = pElement.Name;
 		string relRole;
 		// The far end is whichever side does not belong to the tested element; for a
@@ -1420,9 +1408,7 @@ public partial class ApplikationsschemaTest : IDisposable
 				EAModell.isMandatoryInProfile(relatedSupplierCE,
 					this.m_Profile) == true)
 			{
-				string cardinality;
 				string packageName = this.m_EAModell.getPackage(pElement).Name;
-				cardinality = relatedSupplierCE.Cardinality;
 				this.m_ProtokollWriter.WriteStartElement("CardinalityError");
 				this.m_ProtokollWriter.WriteAttributeString("description",
 					"ADE relations cannot be made mandatory by a profile");
@@ -1478,7 +1464,6 @@ public partial class ApplikationsschemaTest : IDisposable
 		for (n = 0; n < derivedAnz; n++)
 		{
 			Element element = derivedElements.GetByIndex(n) as Element;
-			string nameE = element.Name;
 			xmlTypeName = this.m_EAModell.getNamespaceKuerzel(element) + ":" +
 						 element.Name;
 			// Every class derived from an excluded class must itself be excluded; a derived class

@@ -49,7 +49,6 @@ partial class DefinitionsWriter : IDisposable
         while (myEnumerator.MoveNext())
         {
             EA.Package currentPackage = myEnumerator.Current as EA.Package;
-            String currentPackageName = currentPackage.Name;
 
             // EA collections are read by short index here, so a package with more than 32767
             // elements would wrap the index.
@@ -70,7 +69,6 @@ partial class DefinitionsWriter : IDisposable
                     case ELEMENT_TYPE.ASSOZISTATION_KLASSE:
                         break;
                     default:
-                        String elementName = element.Name;
                         this.writeElement(element);
                         break;
                 };

@@ -414,7 +414,6 @@ partial class DocumentationWriterExcel : IDisposable
 		string notes;
 		Connector relation;
 		Element client;
-		Element supplier;
 		ConnectorEnd supplierEnd;
 
 		EA.Attribute attribut;
@@ -590,13 +589,10 @@ partial class DocumentationWriterExcel : IDisposable
 						if (relation.SupplierID != client.ElementID)
 						{
 							supplierEnd = relation.SupplierEnd;
-							// supplier is assigned here but not read again in this method.
-							supplier = m_Repository.GetElementByID(relation.SupplierID);
 						}
 						else
 						{
 							supplierEnd = relation.ClientEnd;
-							supplier = m_Repository.GetElementByID(relation.ClientID);
 						}
 
 						name = supplierEnd.Role;

@@ -210,7 +210,6 @@ public partial class UMLModelCompareModule : IDisposable
         ArrayList superclassesComp = new ArrayList();
         int numSuperclassesComp = EAModell.getSuperclasses(pElementComp, superclassesComp);
 
-        string elemName = pElement.Name;
         string difference;
 
         // j is declared outside the inner loop so that after it ends, j == numSuperclassesComp
@@ -705,9 +704,7 @@ public partial class UMLModelCompareModule : IDisposable
         pElementProperty.umlPropertyType = ElementPropertyStruct.UML_PROPERTY_TYPE.Connector;
 
         int indClient = pConnector.ClientID;
-        string roleClient = pConnector.ClientEnd.Role;
         int indSupplier = pConnector.SupplierID;
-        string roleSupplier = pConnector.SupplierEnd.Role;
 
         // For a self-association both ends belong to the same class. The supplier end is taken if
         // it has a role name, otherwise the client end, and the referenced element is the class

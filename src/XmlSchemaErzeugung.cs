@@ -192,8 +192,6 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                     do
                     {
                         Package subPackage = itor.Current as Package;
-                        // The package name is read into a local that is not used afterwards.
-                        string pfeil = subPackage.Name;
                         this.transformUMLToXmlSchema(subPackage, targetNamespace, targetNamespaceKuerzel, version);
                     } while (itor.MoveNext());
                 }
