@@ -2015,7 +2015,6 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         Package pEACurrentPackage = null;
         String elementName=null;
         String superElementName=null;
-        string str3;
 
         Package appSchema = m_ApplicationSchema;
         if (appSchema != null) {
@@ -2072,8 +2071,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                                                            if (type.IndexOf(":") < 0) {
                                                                 type = m_EAModell.getNamespaceKuerzel(pSuperElement);
                                                                 if (type != null && type.CompareTo("") != 0) {
-                                                                    str3 = type + ":" + pEAAttribute.Type;
-                                                                    pEAAttribute.Type = str3;
+                                                                    pEAAttribute.Type = type + ":" + pEAAttribute.Type;
                                                                     pEAAttribute.Update();
                                                                 }
                                                             }
