@@ -6,6 +6,12 @@ using System.Xml.Xsl;
 using EA;
 using Attribute = EA.Attribute;
 
+/// <summary>
+/// Partial class writing the feature catalogue. One XmlTextWriter, m_writer, is shared by all
+/// write methods. In EINZELN mode each package, type and the feature list get their own XML
+/// file, and m_writer is replaced for each. In GESAMT mode one document (FeatureCatalogue.xml)
+/// is built and the nested write calls add elements to it.
+/// </summary>
 internal partial class DocumentationWriter : IDisposable
 {
     protected Repository m_Repository;
@@ -14,12 +20,6 @@ internal partial class DocumentationWriter : IDisposable
     protected XmlSchemaErzeugungConfiguration m_Configuration;
     protected string m_Profile;
     protected bool m_ProfileActive;
-    /// <summary>
-    /// Partial class writing the feature catalogue. One XmlTextWriter, m_writer, is shared by all
-    /// write methods. In EINZELN mode each package, type and the feature list get their own XML
-    /// file, and m_writer is replaced for each. In GESAMT mode one document (FeatureCatalogue.xml)
-    /// is built and the nested write calls add elements to it.
-    /// </summary>
     protected EAModell m_EAModell;
     protected XmlTextWriter m_writer;
     protected string m_StylesheetFolder;

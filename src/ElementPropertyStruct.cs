@@ -9,13 +9,13 @@ public class ElementPropertyStruct
 	public string			         propertyType;    // holds the datatype or classname for UML_PROPERTY_TYPE.Attribute and UML_PROPERTY_TYPE.Connector
 	public string         lowerBound;
 	public string         upperBound;
-	/// <summary>
-	/// The processed flag starts false so each property is handled once.
-	/// </summary>
 	public int            position;
 	public string         encoding;
 	public string         definition;
 	public EA.Element         	 referencedElement;
+	/// <summary>
+	/// The processed flag starts false so each property is handled once.
+	/// </summary>
 	public bool           processed;
 
 	public ElementPropertyStruct()
