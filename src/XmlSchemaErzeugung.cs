@@ -1749,9 +1749,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         Boolean isCodelist = false;
         XsdData xsdData;
 
-        // This is used only as a flag. Any non-null value means by reference, which selects the
-        // reference annotation.
-        object referencedlement = null;
+        Boolean byReference = false;
 
         superPrefix = m_EAModell.getNamespaceKuerzel(pBaseClass);
         if (superPrefix == null) {
@@ -1779,17 +1777,17 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         }
 
         String typePrefix = m_EAModell.getNamespaceKuerzel(targetElement);
-        String name2 = targetElement.Name;
+        String targetName = targetElement.Name;
         name = referencedEnd.Role;
 
         targetType = EAModell.getElementTypeNew(targetElement);
         switch (targetType) {
             case ELEMENT_TYPE.DATATYPE:
             case ELEMENT_TYPE.CHOICE:
-                type = typePrefix + ":" + name2 + "PropertyType";
+                type = typePrefix + ":" + targetName + "PropertyType";
                 break;
             case ELEMENT_TYPE.ENUM:
-                type = typePrefix + ":" + name2;
+                type = typePrefix + ":" + targetName;
                 break;
             case ELEMENT_TYPE.CODELIST:
                 type = "gml:CodeType";
@@ -1803,16 +1801,16 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                 if (tagValue.CompareTo("inline") == 0) {
                     // Here "inline" always gives the by-value type, without checking
                     // byValuePropertyType on the target.
-                    type = typePrefix + ":" + name2 + "PropertyByValueType";
+                    type = typePrefix + ":" + targetName + "PropertyByValueType";
                 }
                 else if (tagValue.CompareTo("byReference") == 0)
                 {
                     type = "gml:ReferenceType";
-                    referencedlement = true;
+                    byReference = true;
                 }
                 else
                 {
-                    xsdData = m_Configuration.transformStandardType(name2);
+                    xsdData = m_Configuration.transformStandardType(targetName);
                     if (xsdData != null) {
                         type = xsdData.xsdTyp;
                     }
@@ -1827,10 +1825,10 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
                             type = typePrefix + ":" + tagValue;
                         }
                         else {
-                            type = typePrefix + ":" + name2 + "PropertyType";
+                            type = typePrefix + ":" + targetName + "PropertyType";
                         }
                     }
-                    referencedlement = true;
+                    byReference = true;
                 }
                 break;
         }
@@ -1839,7 +1837,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         pWriter.WriteAttributeString("name", name);
         pWriter.WriteAttributeString("type", type);
         pWriter.WriteAttributeString("substitutionGroup", substitutionGroup);
-        if (referencedlement != null && m_Configuration.getGenerateReferenceAnnotation()) {
+        if (byReference && m_Configuration.getGenerateReferenceAnnotation()) {
                addReferenceAnnotation(pElement, selfEnd, referencedEnd, targetElement, pWriter);
         }
         else if (isCodelist && m_Configuration.getGenerateCodelistAnnotation()) {
@@ -1851,7 +1849,7 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         pWriter.WriteEndElement();
     } // End of addADERelation
     //  =====================================================================================
-    protected void addReferenceAnnotation(Element pElement, ConnectorEnd pSeldEnd, ConnectorEnd pReferencedEnd, Element pReferencedElement, XmlTextWriter pWriter) {
+    protected void addReferenceAnnotation(Element pElement, ConnectorEnd pSelfEnd, ConnectorEnd pReferencedEnd, Element pReferencedElement, XmlTextWriter pWriter) {
         string targetElement;
         string reversePropertyName = null;
 
@@ -1867,8 +1865,8 @@ internal partial class XmlSchemaErzeugung : System.IDisposable
         pWriter.WriteStartElement("gml:targetElement");
         pWriter.WriteString(targetElement);
         pWriter.WriteEndElement();
-        if (pSeldEnd != null && pSeldEnd.Role.CompareTo("") != 0) {
-            reversePropertyName = reversePropertyName + ":" + pSeldEnd.Role;
+        if (pSelfEnd != null && pSelfEnd.Role.CompareTo("") != 0) {
+            reversePropertyName = reversePropertyName + ":" + pSelfEnd.Role;
             pWriter.WriteStartElement("gml:reversePropertyName");
             pWriter.WriteString(reversePropertyName);
             pWriter.WriteEndElement();
