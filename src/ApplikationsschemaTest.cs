@@ -1182,14 +1182,12 @@ public partial class ApplikationsschemaTest : IDisposable
 	protected void testEnumerationDocumentation(Element pElement,
 		string packageName)
 	{
-		Attribute pAttribut;
 		ArrayList listAttributes = new ArrayList();
 		EAModell.getElementAttributes(pElement, listAttributes);
 		string attributeName;
 		string elementName = pElement.Name;
-		foreach (Attribute pAttributeN in listAttributes)
+		foreach (Attribute pAttribut in listAttributes)
 		{
-			pAttribut = pAttributeN;
 			attributeName = pAttribut.Name;
 			if (this.m_DokumentationTesten == true)
 			{
