@@ -1358,7 +1358,6 @@ internal partial class DocumentationWriter : IDisposable
                 case ELEMENT_TYPE.ET_ENUMERATION:
                     break;
                 default:
-
                     m_writer.WriteStartElement("propertyTypeFile");
                     if (m_DocumentationType == DocumentationType.EINZELN)
                     {
